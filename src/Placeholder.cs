@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty class with no members.
+/// </summary>
+class Placeholder {
+
+	public Placeholder(){
+	}
+	
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class posicionaPanelRight : MonoBehaviour {
+	
+	void Update () {
+		//4: 3.  
+	     //16/9= 1.7777778
+		//16/10=1.6
+		//21/9= 2.33333
+		float aspectRatio = ((float)Screen.width)/(float)Screen.height;
+		
+		float xIni = 20.072288338690268223577414044113f;
+		float xFin = -1003.6f;
+		
+		float aspectRatioA = 5.0f/4.0f; //1.25
+		float aspectRatioB = -125.0f/2.0f;
+		
+		// Same line as posicionaPanelLeft; the result is negated to mirror the panel to the right.
+		float x = (  aspectRatioB - xFin) / (aspectRatioA- xIni) * (aspectRatio - xIni) + xFin;		
+		
+		
+		transform.localPosition = new Vector3(-x,transform.localPosition.y, transform.localPosition.z);
+	}
+}

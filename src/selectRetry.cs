@@ -1,0 +1,117 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// One entry of the retry menu; same navigation as the pause menu.
+/// </summary>
+public class selectRetry : MonoBehaviour {
+	
+	
+	// Use this for initialization
+	public string tipo;
+	public int indexMenu;
+	Hashtable ht = new Hashtable();
+	
+	void Start () {
+		// Every entry clears the highlight and disables input on start, so the menu begins
+		// inactive.
+		transform.parent.GetComponent<controlaselected>().sacaRojo();	
+		transform.parent.GetComponent<controlaselected>().activo=false;	
+		
+		// The largest indexMenu becomes maximo for wrap-around.
+		if (indexMenu>transform.parent.GetComponent<controlaselected>().maximo) {
+			transform.parent.GetComponent<controlaselected>().maximo=indexMenu;
+		}
+		
+	}
+	
+	void OnMouseEnter() {
+		
+		
+		transform.parent.GetComponent<controlaselected>().ponerRojo(this.name);
+		int p=1;
+		GameObject.Find("starReadyPanel").GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("sonidos/sonidomenu"+p));
+		
+	}
+	
+	public void OnMouseUp() {
+		GameObject.Find("starReadyPanel").GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("sonidos/sonidomenu2"));
+		switch(tipo) {
+			
+			
+			case "retry":
+				GameObject.Find("Guitarra").GetComponent<CoreSystem>().reiniciaCancion();
+
+			break;
+			
+			case "back":
+				print("volvi mierda");
+				// Cycles the loading tip through 1, 2, 3 and back to 1.
+				staticMenu.tip+=1;
+				if (staticMenu.tip>3) {
+					staticMenu.tip=1;
+				}
+				GameObject.Find("Loading").GetComponent<controlaTip>().setear();
+				if (staticMenu.tipoPlay!="quick") {
+					staticMenu.ir="worldmap";
+				} else {
+					staticMenu.ir="quickPlay";
+				}
+				transform.parent.localPosition = new Vector3(staticVars.posSacaPanelesX, GameObject.Find("Guitarra").transform.Find("hudTryAgain").transform.localPosition.y,GameObject.Find("Guitarra").transform.Find("hudTryAgain").transform.localPosition.z);
+				transform.parent.GetComponent<controlaselected>().sacaRojo();	
+				transform.parent.GetComponent<controlaselected>().activo=false;	
+		        // Returning to the menu is left to CoreSystem.volverMenu.
+		        GameObject.Find("Guitarra").GetComponent<CoreSystem>().volverMenu();
+			break;
+			
+			
+			
+			
+			
+		}
+		// Runs for every choice: hides the panel offscreen, clears the highlight and disables
+		// input.
+		transform.parent.localPosition = new Vector3(staticVars.posSacaPanelesX, GameObject.Find("Guitarra").transform.Find("hudTryAgain").transform.localPosition.y,GameObject.Find("Guitarra").transform.Find("hudTryAgain").transform.localPosition.z);
+		transform.parent.GetComponent<controlaselected>().sacaRojo();	
+		transform.parent.GetComponent<controlaselected>().activo=false;
+		
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (transform.parent.GetComponent<controlaselected>().activo) {
+			if (Input.GetAxis("Vertical")>=0.8f) {
+				// Stick up moves to the entry above; from entry 1 it wraps to maximo.
+				if (staticMenu.indexMenu==indexMenu+1 || (staticMenu.indexMenu==1 &&indexMenu==transform.parent.GetComponent<controlaselected>().maximo)) {
+				if (!staticMenu.presed) {
+					staticMenu.tiempo=0;
+					staticMenu.presed=true; 
+					OnMouseEnter();
+				}
+						
+				}
+				
+			}
+			if (Input.GetAxis("Vertical")<=-0.8f) {
+				// Stick down moves to the entry below; from maximo it wraps to entry 1.
+				if (staticMenu.indexMenu==indexMenu-1 || (staticMenu.indexMenu==transform.parent.GetComponent<controlaselected>().maximo &&indexMenu==1)) {
+					if (!staticMenu.presed) {
+					staticMenu.tiempo=0;
+						staticMenu.presed=true; 
+					OnMouseEnter();
+				}
+				
+				}
+				
+			}
+			
+			// Re-arms navigation when the stick is within ±0.5 or tiempo passes 0.3.
+			if ((Input.GetAxis("Vertical")<=0.5f && Input.GetAxis("Vertical")>=-0.5f) || staticMenu.tiempo>0.3f) {
+				staticMenu.tiempo=0;
+				staticMenu.presed=false;	
+			}
+		}
+		
+	}
+}
