@@ -725,8 +725,8 @@ public class CoreSystem : MonoBehaviour
 		}
 		
 		for(int i = 1; i <= 3;i++){
-			((Transform)((Transform)GameObject.Find ("botonGood").transform.Find ("Luz"+i)).GetComponent<Light>()).enabled = false;
-			((Transform)((Transform)GameObject.Find ("botonMiss").transform.Find ("Luz"+i)).GetComponent<Light>()).enabled = false;
+			((Transform)GameObject.Find ("botonGood").transform.Find ("Luz"+i)).GetComponent<Light>().enabled = false;
+			((Transform)GameObject.Find ("botonMiss").transform.Find ("Luz"+i)).GetComponent<Light>().enabled = false;
 		}
 		
 		((Transform)GameObject.Find ("botonGood").transform).renderer.enabled = false;
