@@ -1,0 +1,96 @@
+// One run of the program for a test: an empty PlayerPrefs file of its own, the game's statics
+// as a new process has them, the host's levels and assets, and every printed line kept.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Session : IDisposable
+{
+	public readonly List<string> Lines = new List<string>();
+	readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".PlayerPrefs.txt");
+
+	public Session()
+	{
+		Engine.Reset();
+		Engine.PlayerPrefsFile = prefs;
+		Engine.Output = Lines.Add;
+		typeof(staticMenu).TypeInitializer.Invoke(null, null);
+		typeof(staticVars).TypeInitializer.Invoke(null, null);
+		Scenes.Register();
+	}
+
+	public void Dispose()
+	{
+		Engine.Output = Console.WriteLine;
+		File.Delete(prefs);
+		Assert.DoesNotContain(Lines, l => l.StartsWith("exception:"));
+	}
+
+	public void Start() { Engine.Load(Scenes.First); }
+
+	public void Run(params string[] commands)
+	{
+		foreach (string c in commands) Assert.True(Commands.Run(c), c);
+	}
+
+	public GameObject Get(string name)
+	{
+		GameObject go = Engine.Lookup(name);
+		Assert.True(go != null, "no object " + name);
+		return go;
+	}
+
+	public string Text(string name) { return Get(name).GetComponent<TextMesh>().text; }
+
+	public bool Shown(string name) { return Get(name).renderer.enabled; }
+
+	/// <summary>The title screen of the main menu, after start-up and the intro.</summary>
+	public void ToTitle()
+	{
+		Start();
+		Run("wait 10");
+		Assert.Equal("mainMenu", Application.loadedLevelName);
+	}
+
+	/// <summary>The main menu grown in, New Game highlighted.</summary>
+	public void ToMainMenu()
+	{
+		ToTitle();
+		Run("press Space", "wait 1.6");
+	}
+
+	/// <summary>New Game confirmed: the difficulty panel, easy highlighted.</summary>
+	public void ToDifficulty()
+	{
+		ToMainMenu();
+		Run("press Return", "press Return", "wait 0.6");
+	}
+
+	/// <summary>Difficulty and mode chosen by stick and confirm, reaching the world map.</summary>
+	public void ToWorldMap(int difficulty = 1, bool rockstar = false)
+	{
+		ToDifficulty();
+		Choose(difficulty);
+		Choose(rockstar ? 2 : 1);
+	}
+
+	/// <summary>Quick Play from the main menu, difficulty and mode chosen: the song list.</summary>
+	public void ToSongList(int difficulty = 1, bool rockstar = false)
+	{
+		ToMainMenu();
+		Run("axis Vertical -1", "axis Vertical 0", "axis Vertical -1", "axis Vertical 0", "press Return", "wait 0.6");
+		Choose(difficulty);
+		Choose(rockstar ? 2 : 1);
+	}
+
+	void Choose(int entry)
+	{
+		for (int i = 1; i < entry; i++) Run("axis Vertical -1", "axis Vertical 0");
+		Run("press Return", "wait 0.6");
+	}
+}
