@@ -19,8 +19,8 @@ public class inicializadorGame : MonoBehaviour
 	private string calidad = "Good";
 
 	/// <summary>
-	/// This field is never assigned elsewhere in the file, so fscreen always ends up true here; the
-	/// comparison is case-sensitive ("False", not "false").
+	/// Read from "fullScreen", which the options save as "True" or "False"; the comparison is
+	/// case-sensitive ("False", not "false").
 	/// </summary>
 	private string fullscreen = "true";
 
@@ -51,11 +51,19 @@ public class inicializadorGame : MonoBehaviour
 		{
 			PlayerPrefs.SetFloat("volume", AudioListener.volume);
 		}
+		if (PlayerPrefs.HasKey("width"))
+		{
+			this.width = PlayerPrefs.GetInt("width");
+			this.height = PlayerPrefs.GetInt("height");
+			this.fullscreen = PlayerPrefs.GetString("fullScreen");
+		}
 		this.fscreen = true;
 		if (this.fullscreen == "False")
 		{
 			this.fscreen = false;
 		}
+		staticMenu.fullscreen = this.fscreen;
+		Screen.SetResolution(this.width, this.height, this.fscreen);
 		// An unknown quality string matches no case and leaves staticMenu.calidad at whatever
 		// value it already held.
 		switch (this.calidad)

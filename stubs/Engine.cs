@@ -129,13 +129,17 @@ namespace UnityEngine
 		/// <summary>Mouse enter, down, drag and up on the object's scripts, in the next frame.</summary>
 		public static void Click(GameObject target) { clicks.Add(target); }
 
-		/// <summary>An object of the loaded levels with this name, or null; nothing is made.</summary>
+		/// <summary>
+		/// An object of the loaded levels with this name ("parent/child" for a child), or null;
+		/// nothing is made.
+		/// </summary>
 		public static GameObject Lookup(string name)
 		{
-			if (!byName.TryGetValue(name, out List<GameObject> list)) return null;
-			foreach (GameObject go in list)
-				if (go.activeInHierarchy) return go;
-			return list.Count > 0 ? list[0] : null;
+			string[] path = name.Split('/');
+			if (!byName.TryGetValue(path[0], out List<GameObject> list) || list.Count == 0) return null;
+			Transform at = list.Find(go => go.activeInHierarchy)?.transform ?? list[0].transform;
+			for (int i = 1; i < path.Length && at != null; i++) at = at.Child(path[i]);
+			return at?.gameObject;
 		}
 
 		public static void Frame()

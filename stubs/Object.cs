@@ -419,16 +419,21 @@ namespace UnityEngine
 			Transform at = this;
 			foreach (string part in name.Split('/'))
 			{
-				if (at.childrenByName.TryGetValue(part, out List<Transform> list) && list.Count > 0)
+				Transform child = at.Child(part);
+				if (child == null)
 				{
-					at = list[0];
-					continue;
+					child = new GameObject(part, true).transform;
+					child.Attach(at);
 				}
-				GameObject made = new GameObject(part, true);
-				made.transform.Attach(at);
-				at = made.transform;
+				at = child;
 			}
 			return at;
+		}
+
+		/// <summary>The first child with this name, or null.</summary>
+		internal Transform Child(string name)
+		{
+			return childrenByName.TryGetValue(name, out List<Transform> list) && list.Count > 0 ? list[0] : null;
 		}
 
 		public void LookAt(Transform target)

@@ -4,6 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -19,10 +21,26 @@ public sealed class Session : IDisposable
 		Engine.Reset();
 		Engine.PlayerPrefsFile = prefs;
 		Engine.Output = Lines.Add;
-		typeof(staticMenu).TypeInitializer.Invoke(null, null);
-		typeof(staticVars).TypeInitializer.Invoke(null, null);
+		Fresh(typeof(staticMenu));
+		Fresh(typeof(staticVars));
 		Scenes.Register();
 	}
+
+	static readonly Dictionary<FieldInfo, object> initial = new Dictionary<FieldInfo, object>();
+
+	/// <summary>A class's statics as a new process has them: as first initialised.</summary>
+	static void Fresh(Type type)
+	{
+		RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+		foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		{
+			if (f.IsLiteral || f.IsInitOnly) continue;
+			if (!initial.ContainsKey(f)) initial[f] = Copy(f.GetValue(null));
+			f.SetValue(null, Copy(initial[f]));
+		}
+	}
+
+	static object Copy(object value) { return value is Array a ? a.Clone() : value; }
 
 	public void Dispose()
 	{
@@ -38,6 +56,7 @@ public sealed class Session : IDisposable
 		foreach (string c in commands) Assert.True(Commands.Run(c), c);
 	}
 
+	/// <summary>An object by name, or by "parent/child" path.</summary>
 	public GameObject Get(string name)
 	{
 		GameObject go = Engine.Lookup(name);
