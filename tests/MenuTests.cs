@@ -263,7 +263,7 @@ public class MenuTests
 			s.Run("axis Vertical 1", "axis Vertical 0", "axis Vertical 1", "axis Vertical 0", "axis Vertical 1", "axis Vertical 0", "axis Vertical 1", "axis Vertical 0");
 			s.Run("axis Horizontal -1", "axis Horizontal 0");
 			Assert.Equal("very high", s.Text("Calidad"));
-			s.Run("axis Vertical 1", "axis Vertical 0", "axis Vertical 1", "axis Vertical 0", "press Return", "wait 0.6");
+			s.Run("axis Vertical 1", "axis Vertical 0", "axis Vertical 1", "axis Vertical 0", "axis Vertical 1", "axis Vertical 0", "press Return", "wait 0.6");
 			Assert.Equal("ultra", s.Text("Calidad"));
 			Assert.Equal(QualityLevel.Fantastic, staticMenu.calidad);
 			Assert.Equal(10, Z(s, "ContenedorMain"));
