@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Note charts for song 1, "01 SILENT NIGHT SHORT". Every chart starts at 3.40625 s and its last
-/// note is a tap at 40.0 s, so all three charts end at exactly 40.0 s. Every time and hold length
-/// is a multiple of 1/32 (0.03125).
+/// note is a one-second hold from 39.0 s, so all three charts end at exactly 40.0 s. Every time
+/// and hold length is a multiple of 1/32 (0.03125).
 /// </summary>
 public class S1
 {
@@ -178,9 +178,9 @@ public class S1
 		notas [28, 2] = 0;
 		notas [28, 3] = 0;
 		notas [28, 4] = 0;
-		notas [29, 0] = 40;
+		notas [29, 0] = 39;
 		notas [29, 1] = 2;
-		notas [29, 2] = 0;
+		notas [29, 2] = 1;
 		notas [29, 3] = 0;
 		notas [29, 4] = 0;
 		notas [30, 0] = -1;
@@ -391,9 +391,9 @@ public class S1
 		notas [38, 2] = 0;
 		notas [38, 3] = 0;
 		notas [38, 4] = 0;
-		notas [39, 0] = 40;
+		notas [39, 0] = 39;
 		notas [39, 1] = 3;
-		notas [39, 2] = 0;
+		notas [39, 2] = 1;
 		notas [39, 3] = 0;
 		notas [39, 4] = 0;
 		notas [40, 0] = -1;
@@ -654,9 +654,9 @@ public class S1
 		notas [48, 2] = 0;
 		notas [48, 3] = 0;
 		notas [48, 4] = 0;
-		notas [49, 0] = 40;
+		notas [49, 0] = 39;
 		notas [49, 1] = 5;
-		notas [49, 2] = 0;
+		notas [49, 2] = 1;
 		notas [49, 3] = 0;
 		notas [49, 4] = 0;
 		notas [50, 0] = -1;
