@@ -112,4 +112,25 @@ public sealed class Session : IDisposable
 		for (int i = 1; i < entry; i++) Run("axis Vertical -1", "axis Vertical 0");
 		Run("press Return", "wait 0.6");
 	}
+
+	/// <summary>A song of the quick-play list started, its level loaded.</summary>
+	public void ToQuickSong(int position, int difficulty = 1, bool rockstar = false)
+	{
+		ToSongList(difficulty, rockstar);
+		for (int i = 1; i < position; i++) Run("axis Vertical -1", "axis Vertical 0", "wait 0.3");
+		Run("press Return", "wait 1.6");
+		Assert.Equal("Stage1", Application.loadedLevelName);
+	}
+
+	/// <summary>Plays on until the level is loaded, or fails after the given seconds.</summary>
+	public void PlayUntil(string level, float seconds, Func<int, bool> hit = null)
+	{
+		for (float t = 0; Application.loadedLevelName != level; t += 1)
+		{
+			Assert.True(t < seconds, "no " + level + " after " + seconds + " s");
+			Player.Play(1, hit);
+		}
+	}
+
+	public static CoreSystem Core { get { return Engine.Lookup("Guitarra").GetComponent<CoreSystem>(); } }
 }
