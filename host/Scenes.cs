@@ -177,7 +177,7 @@ public static class Scenes
 		GameObject ending = Make("Ending");
 		ending.GetComponent<AudioSource>().clip = (AudioClip)Resources.Load("musicas/ending");
 		ending.renderer.material.mainTexture = (Texture)Resources.Load("videos/ending");
-		Make("Final");
+		Make("Final").renderer.enabled = false;
 		ending.AddComponent<Ending>();
 	}
 

@@ -1,4 +1,5 @@
-// Jobs 1 and 2: start-up settings, the intro; and the coroutine wrapper hilosKarate (job 23).
+// Jobs 1 and 2: start-up settings, the intro; the ending (job 20) and the coroutine wrapper
+// hilosKarate (job 23).
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -95,5 +96,55 @@ public class StartTests
 			Assert.True(hilo.IsCanceladaOrTerminada());
 			Assert.False(hilo.MoveNext());
 		}
+	}
+
+	static void ToEnding(Session s)
+	{
+		s.Start();
+		s.Run("wait 1");
+		Application.LoadLevel("Ending");
+		s.Run("wait 0.1");
+		Assert.Equal("Ending", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void EndingPlaysTheMovieAndAudioThenReturnsToTheMenu()
+	{
+		using (Session s = new Session())
+		{
+			ToEnding(s);
+			MovieTexture movie = (MovieTexture)s.Get("Ending").renderer.material.mainTexture;
+			Assert.True(movie.isPlaying);
+			Assert.True(s.Shown("Ending"));
+			Assert.True(s.Get("Ending").GetComponent<AudioSource>().isPlaying);
+			Assert.False(s.Shown("Final"));
+			s.Run("wait 8");
+			Assert.True(movie.isPlaying);
+			Assert.True(movie.loop);
+			Assert.True(s.Shown("Final"));
+			s.Run("wait 11.8");
+			Assert.True(s.Shown("Ending"));
+			s.Run("wait 0.2");
+			Assert.Equal("Ending", Application.loadedLevelName);
+			Assert.False(s.Shown("Ending"));
+			Assert.False(movie.isPlaying);
+			s.Run("wait 0.5");
+			Assert.Equal("mainMenu", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void EscapeOrThePauseKeyLeavesTheEndingAtOnce()
+	{
+		foreach (string key in new[] { "Escape", "P" })
+			using (Session s = new Session())
+			{
+				ToEnding(s);
+				staticMenu.rpause = KeyCode.P;
+				s.Run("wait 2", "press " + key);
+				Assert.False(s.Get("Ending").GetComponent<AudioSource>().isPlaying);
+				s.Run("wait 0.5");
+				Assert.Equal("mainMenu", Application.loadedLevelName);
+			}
 	}
 }
