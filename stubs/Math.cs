@@ -20,13 +20,13 @@ namespace UnityEngine
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
-		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
+		internal static Vector3 zero { get { return new Vector3(0, 0, 0); } }
+		internal static Vector3 one { get { return new Vector3(1, 1, 1); } }
+		internal static Vector3 up { get { return new Vector3(0, 1, 0); } }
 
-		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
+		internal float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
-		public Vector3 normalized
+		internal Vector3 normalized
 		{
 			get { float m = magnitude; return m > 1e-6f ? this / m : zero; }
 		}
@@ -36,14 +36,12 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
-		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
+		internal static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
-		public static Vector3 Cross(Vector3 a, Vector3 b)
+		internal static Vector3 Cross(Vector3 a, Vector3 b)
 		{
 			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
-
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
 
 		public override string ToString()
 		{
@@ -70,6 +68,7 @@ namespace UnityEngine
 		{
 			return Axis(0, 1, 0, y) * Axis(1, 0, 0, x) * Axis(0, 0, 1, z);
 		}
+
 
 		public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 
@@ -130,7 +129,7 @@ namespace UnityEngine
 			return (float)d;
 		}
 
-		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
+		internal static Quaternion LookRotation(Vector3 forward, Vector3 up)
 		{
 			Vector3 f = forward.normalized;
 			if (f.magnitude < 1e-6f) return identity;
@@ -199,13 +198,11 @@ namespace UnityEngine
 		internal static System.Random generator = new System.Random(1);
 
 		/// <summary>Starts the sequence again from a seed, so a run can be repeated.</summary>
-		public static void InitState(int seed) { generator = new System.Random(seed); }
+		internal static void InitState(int seed) { generator = new System.Random(seed); }
 
 		public static float value { get { return (float)generator.NextDouble(); } }
 
 		/// <summary>Whole numbers from min up to max, max left out.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
-
-		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
 	}
 }

@@ -120,8 +120,6 @@ namespace UnityEngine
 			set { activeSelf = value; }
 		}
 
-		public void SetActive(bool value) { activeSelf = value; }
-
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 
 		public Component GetComponent(Type type)
@@ -147,7 +145,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 
 		/// <summary>
 		/// The first active object of the loaded levels with this name, children too: those made by
@@ -155,10 +152,6 @@ namespace UnityEngine
 		/// object is made under that name and kept.
 		/// </summary>
 		public static GameObject Find(string name) { return Engine.Find(name); }
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
@@ -217,9 +210,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return gameObject.audio; } }
 		public Animation animation { get { return gameObject.animation; } }
 		public Camera camera { get { return gameObject.camera; } }
-		public Light light { get { return gameObject.light; } }
-
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
 		/// <summary>A copy of this component for another object; engine state is not carried.</summary>
 		internal virtual Component CopyFor(GameObject owner)
@@ -301,19 +291,13 @@ namespace UnityEngine
 			set { localPos = value; }
 		}
 
-		public Quaternion localRotation
-		{
-			get { return localRot; }
-			set { localRot = value; }
-		}
-
 		public Vector3 localScale
 		{
 			get { return localScl; }
 			set { localScl = value; }
 		}
 
-		public Vector3 lossyScale
+		internal Vector3 lossyScale
 		{
 			get { return parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); }
 		}
@@ -343,12 +327,6 @@ namespace UnityEngine
 		{
 			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 localEulerAngles
-		{
-			get { return localRot.eulerAngles; }
-			set { localRot = Quaternion.Euler(value); }
 		}
 
 		static Vector3 Divide(Vector3 v, Vector3 s)

@@ -179,7 +179,7 @@ namespace UnityEngine
 		static float scale = 1;
 
 		public static float time { get; internal set; }
-		public static int frameCount { get; internal set; }
+		internal static int frameCount { get; set; }
 		public static float deltaTime { get { return Step * scale; } }
 		public static float smoothDeltaTime { get { return Step * scale; } }
 

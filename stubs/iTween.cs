@@ -1,7 +1,8 @@
 // Stand-in for the iTween tweening plug-in: ScaleTo, MoveTo and RotateTo really move their target
 // over "time" seconds of game time after "delay", with the easetype named, and send "onstart",
-// "onupdate" and "oncomplete" (with their targets and params) through SendMessage. Keys are read
-// without regard to case; a new tween of the same kind on a target replaces the old one.
+// "onupdate" and "oncomplete" (with their targets and params) through SendMessage. Positions and
+// rotations are in world space; keys are read without regard to case; a new tween of the same
+// kind on a target replaces the old one.
 // StopByName, Pause and Resume do what they say.
 using System;
 using System.Collections;
@@ -21,7 +22,7 @@ namespace UnityEngine
 		Dictionary<string, object> args;
 		EaseType ease;
 		float duration, delay, elapsed;
-		bool begun, paused, stopped, local;
+		bool begun, paused, stopped;
 		Vector3 from, to;
 		bool hasTarget;
 		string tweenName;
@@ -41,7 +42,6 @@ namespace UnityEngine
 			foreach (DictionaryEntry e in hash) t.args[e.Key.ToString().ToLowerInvariant()] = e.Value;
 			t.duration = t.Number("time", 1);
 			t.delay = t.Number("delay", 0);
-			t.local = t.args.TryGetValue("islocal", out object isLocal) && Convert.ToBoolean(isLocal);
 			t.ease = EaseType.easeOutExpo;
 			if (t.args.TryGetValue("easetype", out object e2))
 				t.ease = e2 is EaseType et ? et : (EaseType)Enum.Parse(typeof(EaseType), e2.ToString());
@@ -94,8 +94,8 @@ namespace UnityEngine
 			switch (kind)
 			{
 				case Kind.Scale: return transform.localScale;
-				case Kind.Move: return local ? transform.localPosition : transform.position;
-				default: return local ? transform.localEulerAngles : transform.eulerAngles;
+				case Kind.Move: return transform.position;
+				default: return transform.eulerAngles;
 			}
 		}
 
@@ -104,8 +104,8 @@ namespace UnityEngine
 			switch (kind)
 			{
 				case Kind.Scale: transform.localScale = v; break;
-				case Kind.Move: if (local) transform.localPosition = v; else transform.position = v; break;
-				default: if (local) transform.localEulerAngles = v; else transform.eulerAngles = v; break;
+				case Kind.Move: transform.position = v; break;
+				default: transform.eulerAngles = v; break;
 			}
 		}
 
