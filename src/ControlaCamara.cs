@@ -32,6 +32,7 @@ public class ControlaCamara : MonoBehaviour
 		
 		GameObject.Find("CamaraLoading").transform.camera.enabled = true;
 		
+		staticVars.dificultad=staticMenu.dificultad;
 		staticVars.inicializar();
 
 		//STAR READY
@@ -110,8 +111,6 @@ public class ControlaCamara : MonoBehaviour
 		//Cargar texturas
 		staticVars.cargaTexturas();
 
-		staticVars.dificultad=staticMenu.dificultad;
-		
 
 
 		//Slow computers fix
