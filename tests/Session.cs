@@ -23,6 +23,7 @@ public sealed class Session : IDisposable
 		Engine.Output = Lines.Add;
 		Fresh(typeof(staticMenu));
 		Fresh(typeof(staticVars));
+		Player.Forget();
 		Scenes.Register();
 	}
 
