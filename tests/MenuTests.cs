@@ -65,9 +65,11 @@ public class MenuTests
 			PlayerPrefs.SetInt("rockstar", 1);
 			PlayerPrefs.SetInt("maxStage", 4);
 			s.ToMainMenu();
-			s.Run("press Return");
+			s.Run("down Return", "wait 0.5");
 			Assert.Equal(5, Z(s, "mensajenGame"));
 			Assert.True(Highlighted(s, "txt_yes"));
+			Assert.Equal(-10, Z(s, "ContenedorDificultad"));
+			s.Run("up Return");
 			s.Run("axis Vertical -1", "axis Vertical 0", "press Return");
 			Assert.Equal(-10, Z(s, "mensajenGame"));
 			Assert.Equal(10, Z(s, "ContenedorMain"));
