@@ -15,9 +15,16 @@ public class StartTests
 			PlayerPrefs.SetString("quality", "Fast");
 			PlayerPrefs.SetString("bloom", "off");
 			PlayerPrefs.SetString("c1", "Z");
+			PlayerPrefs.SetInt("width", 1024);
+			PlayerPrefs.SetInt("height", 768);
+			PlayerPrefs.SetString("fullScreen", "False");
 			QualitySettings.currentLevel = QualityLevel.Fantastic;
 			s.Start();
 			s.Run("wait 0.1");
+			Assert.Equal(1024, Screen.width);
+			Assert.Equal(768, Screen.height);
+			Assert.False(Screen.fullScreen);
+			Assert.False(staticMenu.fullscreen);
 			Assert.Equal("joy7", PlayerPrefs.GetString("jrpause"));
 			Assert.Equal("S", PlayerPrefs.GetString("c2"));
 			Assert.Equal(KeyCode.Z, staticMenu.c1);
@@ -37,6 +44,8 @@ public class StartTests
 			Assert.Equal("A", PlayerPrefs.GetString("c1"));
 			Assert.Equal(KeyCode.A, staticMenu.c1);
 			Assert.Equal(QualityLevel.Good, QualitySettings.currentLevel);
+			Assert.Equal(800, Screen.width);
+			Assert.True(Screen.fullScreen);
 		}
 	}
 
