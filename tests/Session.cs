@@ -103,6 +103,12 @@ public sealed class Session : IDisposable
 	public void ToSongList(int difficulty = 1, bool rockstar = false)
 	{
 		ToMainMenu();
+		QuickPlay(difficulty, rockstar);
+	}
+
+	/// <summary>From the main menu with New Game highlighted: Quick Play, difficulty and mode.</summary>
+	public void QuickPlay(int difficulty, bool rockstar)
+	{
 		Run("axis Vertical -1", "axis Vertical 0", "axis Vertical -1", "axis Vertical 0", "press Return", "wait 0.6");
 		Choose(difficulty);
 		Choose(rockstar ? 2 : 1);
@@ -118,6 +124,12 @@ public sealed class Session : IDisposable
 	public void ToQuickSong(int position, int difficulty = 1, bool rockstar = false)
 	{
 		ToSongList(difficulty, rockstar);
+		StartSong(position);
+	}
+
+	/// <summary>From the song list at position 1: the song at that position started.</summary>
+	public void StartSong(int position)
+	{
 		for (int i = 1; i < position; i++) Run("axis Vertical -1", "axis Vertical 0", "wait 0.3");
 		Run("press Return", "wait 1.6");
 		Assert.Equal("Stage1", Application.loadedLevelName);

@@ -198,11 +198,9 @@ public class SongTests
 			Assert.Equal(1, staticVars.restaVida);
 			s.Run("press Escape", "axis Vertical 1", "axis Vertical 0", "press Return", "wait 1");
 			s.Run("axis Horizontal 1", "axis Horizontal 0", "press Return", "wait 0.6");
-			for (int menu = 0; menu < 2; menu++)
-				s.Run("axis Vertical -1", "axis Vertical 0", "axis Vertical -1", "axis Vertical 0", "press Return", "wait 0.6");
-			s.Run("press Return", "wait 0.6");
-			for (int i = 1; i < 4; i++) s.Run("axis Vertical -1", "axis Vertical 0", "wait 0.3");
-			s.Run("press Return", "wait 1.6", "wait 3");
+			s.QuickPlay(3, false);
+			s.StartSong(4);
+			s.Run("wait 3");
 			Assert.Equal(3, staticVars.dificultad);
 			Assert.Equal(3, staticVars.restaVida);
 			Assert.Equal(0.92f, staticVars.factorDelay);
