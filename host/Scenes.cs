@@ -2,7 +2,8 @@
 // shipped: only the objects that carry the game's scripts, under the names and parents the
 // scripts look up, with the Inspector values their own switch cases name. Everything else comes
 // blank from the engine stand-in's Find rule. Also the blank assets the game cannot run without:
-// the prefabs it instantiates, the ending movie and silent song clips as long as their charts.
+// the prefabs it instantiates, the ending movie, silent song clips as long as their charts, and
+// blank textures for the stage circles and medals the scripts pick from progress.
 using System;
 using UnityEngine;
 
@@ -212,5 +213,8 @@ public static class Scenes
 		Engine.AddAsset("musicas/03 JOY to the world", new AudioClip("03 JOY to the world", 118.71875f));
 		Engine.AddAsset("musicas/ending", new AudioClip("ending", 20f));
 		Engine.AddAsset("videos/ending", new MovieTexture("ending", 8f));
+		foreach (string circle in new[] { "verde", "amarillo", "rojo" }) Engine.AddAsset("circulos/" + circle, new Texture(circle));
+		foreach (string medal in new[] { "MEDAL---", "hudMSG_medal" })
+			foreach (string letter in new[] { "S", "A", "B", "C", "D" }) Engine.AddAsset("texturasMedallas/" + medal + letter, new Texture(medal + letter));
 	}
 }

@@ -10,7 +10,7 @@ namespace UnityEngine
 	{
 		public Texture() { }
 
-		internal Texture(string name) { this.name = name; }
+		public Texture(string name) { this.name = name; }
 	}
 
 	/// <summary>A movie asset: it plays for its duration in game time, looping if asked to.</summary>

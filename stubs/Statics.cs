@@ -197,7 +197,6 @@ namespace UnityEngine
 		internal static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static bool anyKeyDown { get { return down.Count > 0; } }

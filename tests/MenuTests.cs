@@ -164,6 +164,9 @@ public class MenuTests
 			Assert.True(text.Find("letra1").renderer.enabled);
 			Assert.Equal("", s.Get("stage2").transform.Find("contTexto/score").GetComponent<TextMesh>().text);
 			Assert.False(s.Get("stage2").transform.Find("contTexto/letra1").renderer.enabled);
+			Assert.Equal("amarillo", s.Get("stage1/CircleB").renderer.material.mainTexture.name);
+			Assert.Equal("rojo", s.Get("stage2/CircleB").renderer.material.mainTexture.name);
+			Assert.Equal("MEDAL---S", text.Find("letra1").renderer.material.mainTexture.name);
 
 			s.Run("axis Vertical -1", "axis Vertical 0");
 			Assert.Equal(6, staticMenu.indexMenu);

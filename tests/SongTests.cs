@@ -34,6 +34,10 @@ public class SongTests
 			Assert.True(staticVars.streak > 5);
 			Assert.Equal(staticVars.streak.ToString("000"), s.Text("scoreStreak"));
 			Assert.Equal(((int)staticVars.score).ToString("00000000"), s.Text("scoreTexto"));
+			for (int t = 0; !PlayerPrefs.HasKey("s1medal1"); t++) { Assert.True(t < 30); Player.Play(1); }
+			string medal = PlayerPrefs.GetString("s1medal1");
+			Assert.Equal("MEDAL---" + medal, s.Get("hudMedalla").renderer.material.mainTexture.name);
+			Assert.Equal("hudMSG_medal" + medal, s.Get("hudLetra").renderer.material.mainTexture.name);
 			s.PlayUntil("mainMenu", 400);
 			Assert.Equal("S", PlayerPrefs.GetString("s1medal1"));
 			Assert.Equal("S", PlayerPrefs.GetString("s1medal3"));
@@ -42,6 +46,7 @@ public class SongTests
 			s.Run("wait 0.5");
 			Assert.Equal(30, s.Get("worldmap").transform.localPosition.z);
 			Assert.Equal(score.ToString(), s.Text("stage1/contTexto/score"));
+			Assert.Equal("MEDAL---" + medal, s.Get("stage1/contTexto/letra1").renderer.material.mainTexture.name);
 			Assert.Equal(1, staticMenu.indexMenu);
 		}
 	}
