@@ -182,31 +182,25 @@ public static class Scenes
 		ending.AddComponent<Ending>();
 	}
 
-	static GameObject Prefab(string path, GameObject root)
-	{
-		Engine.AddAsset(path, root);
-		return root;
-	}
-
 	static void Assets()
 	{
 		string[] notes = { "nota{0}", "nota{0}s", "notaT{0}", "notaT{0}s", "linea{0}" };
 		foreach (string note in notes)
-			for (int i = 1; i <= 5; i++) Prefab(string.Format(note, i), new GameObject(string.Format(note, i)));
+			for (int i = 1; i <= 5; i++) Engine.AddAsset(string.Format(note, i), new GameObject(string.Format(note, i)));
 		foreach (string star in new[] { "notaS", "notaSs", "notaTS", "notaTSs", "lineaS" })
-			Prefab(star, new GameObject(star));
+			Engine.AddAsset(star, new GameObject(star));
 		for (int i = 1; i <= 3; i++)
 		{
 			GameObject part = new GameObject("part" + i);
 			part.AddComponent<VariablesPartes>();
-			Prefab("stage1/part" + i, part);
+			Engine.AddAsset("stage1/part" + i, part);
 		}
 		for (int i = 1; i <= 13; i++)
 		{
 			GameObject gift = new GameObject("fall" + i);
 			Make("caja", gift);
 			Make("fuego", gift).AddComponent<fueguitoRegalo>();
-			Prefab("fall/fall" + i, gift);
+			Engine.AddAsset("fall/fall" + i, gift);
 		}
 		Engine.AddAsset("musicas/01 SILENT NIGHT SHORT", new AudioClip("01 SILENT NIGHT SHORT", 40f));
 		Engine.AddAsset("musicas/02 Hark the Herald MP3", new AudioClip("02 Hark the Herald MP3", 146.5625f));

@@ -295,15 +295,18 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.Children()) Unregister(child.gameObject, destroy);
 			if (go.inScene && byName.TryGetValue(go.name, out List<GameObject> list)) list.Remove(go);
 			go.inScene = false;
-			foreach (Component c in go.components)
-			{
-				if (c is MonoBehaviour mb) { behaviours.Remove(mb); pendingStart.Remove(mb); }
-				if (!destroy) continue;
-				c.destroyed = true;
-				if (c is AudioSource s) playingSounds.Remove(s);
-				if (c is Animation a) playingAnimations.Remove(a);
-			}
+			foreach (Component c in go.components) Drop(c, destroy);
 			go.destroyed |= destroy;
+		}
+
+		/// <summary>Takes a component out of the frame loop; a destroyed one also stops playing.</summary>
+		static void Drop(Component c, bool destroy)
+		{
+			if (c is MonoBehaviour mb) { behaviours.Remove(mb); pendingStart.Remove(mb); }
+			if (!destroy) return;
+			c.destroyed = true;
+			if (c is AudioSource s) playingSounds.Remove(s);
+			if (c is Animation a) playingAnimations.Remove(a);
 		}
 
 		internal static GameObject Find(string name)
@@ -366,9 +369,7 @@ namespace UnityEngine
 				else if (obj is Component c && !(c is Transform))
 				{
 					c.gameObject.components.Remove(c);
-					c.destroyed = true;
-					if (c is MonoBehaviour mb) { behaviours.Remove(mb); pendingStart.Remove(mb); }
-					if (c is AudioSource s) playingSounds.Remove(s);
+					Drop(c, true);
 				}
 				else obj.destroyed = true;
 			}

@@ -13,7 +13,7 @@ public static class Player
 	/// </summary>
 	const int Strum = 3;
 
-	static KeyCode Fret(int lane, bool rockstar)
+	public static KeyCode Fret(int lane, bool rockstar)
 	{
 		return (KeyCode)typeof(staticMenu).GetField((rockstar ? "rc" : "c") + lane).GetValue(null);
 	}

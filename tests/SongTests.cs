@@ -15,12 +15,6 @@ public class SongTests
 		Assert.True(Z(note) >= z);
 	}
 
-	static void Press(KeyCode key, bool down)
-	{
-		Engine.SetKey(key, down);
-		Engine.Frame();
-	}
-
 	[Fact]
 	public void StoryStageOnePlaysItsThreeSongsAndSavesScoreAndMedal()
 	{
@@ -76,13 +70,11 @@ public class SongTests
 		{
 			s.ToQuickSong(4, 2, true);
 			UntilZ(0, 0.95f);
-			Press(staticMenu.rc2, true);
-			Press(staticMenu.rc2, false);
+			s.Run("press " + staticMenu.rc2);
 			Assert.Equal(0, staticVars.conteoNotasApretadas);
-			Press(staticMenu.rc2, true);
-			Press(staticMenu.renter, true);
-			Press(staticMenu.renter, false);
-			Press(staticMenu.rc2, false);
+			s.Run("down " + staticMenu.rc2);
+			s.Run("press " + staticMenu.renter);
+			s.Run("up " + staticMenu.rc2);
 			Assert.Equal(1, staticVars.conteoNotasApretadas);
 			Assert.Equal(1f, Session.Core.notasMatrix[3, 4]);
 			Player.Play(40);
@@ -271,9 +263,9 @@ public class SongTests
 			Player.Play(15);
 			KeyCode first = Fret(10), second = Fret(20);
 			UntilZ(10, 0.95f);
-			Press(first, true);
+			s.Run("down " + first);
 			float hit = staticVars.score;
-			Press(first, true);
+			s.Run("down " + first);
 			Assert.Equal(hit + 5, staticVars.score);
 			s.Run("wait 0.3");
 			Assert.Equal(hit + 5 * 19, staticVars.score);
@@ -281,13 +273,13 @@ public class SongTests
 			float held = staticVars.score;
 			Assert.True(held > hit + 5 * 40);
 			Assert.False(Session.Core.notas[10] != null && Session.Core.notas[10].renderer.enabled);
-			Press(first, false);
+			s.Run("up " + first);
 
 			UntilZ(20, 0.95f);
-			Press(second, true);
+			s.Run("down " + second);
 			float start = staticVars.score;
 			s.Run("wait 0.2");
-			Press(second, false);
+			s.Run("up " + second);
 			float cut = staticVars.score;
 			Assert.InRange(staticVars.indexTextura[20], 47, 59);
 			Assert.False(Session.Core.notas[20].renderer.enabled);
@@ -299,7 +291,7 @@ public class SongTests
 
 	static KeyCode Fret(int note)
 	{
-		return new[] { KeyCode.None, staticMenu.c1, staticMenu.c2, staticMenu.c3, staticMenu.c4, staticMenu.c5 }[(int)Session.Core.notasMatrix[note, 1]];
+		return Player.Fret((int)Session.Core.notasMatrix[note, 1], false);
 	}
 
 	[Theory]
