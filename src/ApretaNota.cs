@@ -92,6 +92,7 @@ public class ApretaNota : MonoBehaviour {
 		presionada = false;
 		tolerancia = false;
 		tiempo = 0;
+		tiempoPress = 0;
 		demoraBajamiento = 300;
 		apareceFranja1 = false;
 		apareceFranja2 = false;
@@ -1036,7 +1037,11 @@ public class ApretaNota : MonoBehaviour {
 	private void continuaPress() {
 		if (tiempo >= 0 && tiempoPress > 0) {
 			tiempo += Time.deltaTime * 1000;
-			calculaScore("press");
+			// Hold score stops once the hold has ended, while the button waits out
+			// demoraBajamiento.
+			if (staticVars.tiempoPressOcupado[index] == false) {
+				calculaScore("press");
+			}
 			if (tiempo >= tiempoPress) {
 				if(staticVars.tiempoPressOcupado[index] == false) {
 					staticVars.tiempoPressOcupado[index] = true;
@@ -1440,13 +1445,10 @@ public class ApretaNota : MonoBehaviour {
 			} else {
 				staticVars.energia++;
 			}
-			// When energy is clamped to 29 the bar texture is not redrawn, so it keeps the frame
-			// it last showed.
 			if (staticVars.energia > 29) {
 				staticVars.energia = 29;
-			} else {
-				GameObject.Find ("Guitarra").transform.Find ("energia").renderer.material.mainTexture = staticVars.texturasEnergia [1, staticVars.energia];
 			}
+			GameObject.Find ("Guitarra").transform.Find ("energia").renderer.material.mainTexture = staticVars.texturasEnergia [1, staticVars.energia];
 		}
 		GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().configuraGoodMiss (gana);
 	}

@@ -59,9 +59,8 @@ public class ControlaBackground : MonoBehaviour {
 		if(!staticVars.pauseGame)
 		{
 			velocidad=10;
-			// Scales the step to a 60 fps frame count; at 30 fps delta is 2, but a very fast frame
-			// rounds to 0 and the scenery stops for that frame.
-			int delta=Mathf.RoundToInt(Time.smoothDeltaTime*60);
+			// Scales the step to a 60 fps frame count; at 30 fps delta is 2.
+			float delta=Time.smoothDeltaTime*60;
 			girar(ref a,delta);
 			girar(ref b,delta);
 			girar(ref c,delta);

@@ -10,7 +10,7 @@ public class ControlaCamara : MonoBehaviour
 {
 	GameObject camara; 
 	int rand;
-	int index;
+	float index;
 	bool play;
 	bool camaraPause = false;
 	Vector3[] posicion = new Vector3[30];
@@ -502,8 +502,7 @@ public class ControlaCamara : MonoBehaviour
 		
 		if (loaded)
 		{
-			// Rounding frame time can add 0 on fast frames, stretching the intro.
-			index += Mathf.RoundToInt(Time.deltaTime*60);
+			index += Time.deltaTime*60;
 		}
 		else
 			index = 0;

@@ -501,6 +501,7 @@ public class CoreSystem : MonoBehaviour
 			}
 			
 			if(double.Parse(transform.Find("hudScoreTmc").GetComponent<TextMesh>().text) >= staticVars.maxStreak){
+				transform.Find("hudScoreTmc").GetComponent<TextMesh>().text = staticVars.maxStreak.ToString();
 				transform.Find ("starReadyPanel").GetComponent<AudioSource>().Stop();
 				transform.Find ("starReadyPanel").GetComponent<AudioSource>().loop = false;
 				AudioClip soundNote114 = (AudioClip)Resources.Load ("sonidos/ruletaEND");
@@ -1034,6 +1035,7 @@ public class CoreSystem : MonoBehaviour
 	private void notaLargaMiss (int index, bool soltada)
 	{
 		if (notasMatrix [index, 2] > 0) {
+			staticVars.notaLargaPerdida [index] = true;
 			for (int i=0; i<=staticVars.numLineas[index]; i++) {
 				if (lineas [index, i] != null) {
 					int indexTextura = (int)notasMatrix [index, 1];
@@ -1041,8 +1043,8 @@ public class CoreSystem : MonoBehaviour
 					if (starPower) {
 						indexTextura = 6;
 					}
-					// Frame 58 is the dropped-sustain texture. Setting it here also moves the
-					// index out of every range that `calculaPosZLinea` advances.
+					// Frame 58 is the dropped-sustain texture. The note is marked lost above, so
+					// `calculaPosZLinea` no longer advances its index.
 					staticVars.indexTextura [index] = 58;
 					lineas [index, i].renderer.material.mainTexture = staticVars.texturasLineas [indexTextura, staticVars.indexTextura [index]];
 					// Lowers the segment to `posYlineaDespues` so a dropped line sits differently
@@ -1300,8 +1302,8 @@ public class CoreSystem : MonoBehaviour
 		iTween.MoveTo (GameObject.Find ("Main Camera"), hash);
 
 		if(staticMenu.tipoPlay != "quick"){
-			// Saves the running score per stage. Outside the demo, every completed set also raises
-			// and saves `maxStage`.
+			// Saves the running score per stage. Outside the demo, completing the newest unlocked
+			// stage in story play also raises and saves `maxStage`.
 			PlayerPrefs.SetFloat ("s" + staticMenu.currentStage + "score", staticVars.score);
 		}else{
 			PlayerPrefs.SetFloat ("q" + staticMenu.currentStage + "score", staticVars.score);
@@ -1309,8 +1311,10 @@ public class CoreSystem : MonoBehaviour
 		
 
 		if (staticMenu.isDemo == false) {
-			staticMenu.maxStage++;
-			PlayerPrefs.SetInt ("maxStage", staticMenu.maxStage);
+			if (staticMenu.tipoPlay != "quick" && staticMenu.currentStage == staticMenu.maxStage) {
+				staticMenu.maxStage++;
+				PlayerPrefs.SetInt ("maxStage", staticMenu.maxStage);
+			}
 		}
   		
 	}
@@ -1518,7 +1522,7 @@ public class CoreSystem : MonoBehaviour
 			GameObject.Find ("sMensajesAlpha").renderer.material.mainTexture = (Texture)Resources.Load ("Texturas/combos/combo200");
 			Invoke ("sacaMensajes", 2.5f);
 		} else if (staticVars.streak >= 250 && staticVars.streak <= 251) {
-			tocaSonidoCombo ("200");
+			tocaSonidoCombo ("250");
 			GameObject.Find ("sMensajesPanel").GetComponent<AudioSource> ().Play ();
 			GameObject.Find ("sMensajesPanel").renderer.enabled = true;
 			GameObject.Find ("sMensajesAlpha").renderer.enabled = true;
@@ -2146,9 +2150,9 @@ public class CoreSystem : MonoBehaviour
 
 		// Sustain texture frames advance in stages. Frame 1 is idle. Frames 2–17 are the opening.
 		// Frames 18–46 loop back to 18 while held. Frames 47–59 play out the ending. Reaching 59
-		// triggers one switch to 60 and the dropped look.
+		// triggers the dropped look, which rests on frame 58.
 		if (staticVars.indexTextura[i] != 1 && staticVars.indexTextura[i] < 18 ||
-		    staticVars.indexTextura[i] != 59 && staticVars.indexTextura[i] > 46) {
+		    staticVars.indexTextura[i] != 59 && staticVars.indexTextura[i] > 46 && !staticVars.notaLargaPerdida[i]) {
 			j = 0;
 			for (; j<=staticVars.numLineas[i]; j++) {
 				if (lineas [i, j] != null) {

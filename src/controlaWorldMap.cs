@@ -269,7 +269,7 @@ public class controlaWorldMap: MonoBehaviour
 					staticMenu.ir="normal";
 					random=true;
 				}else{
-					cMode.transform.localPosition=new Vector3(cMain.transform.localPosition.x,0f,10f);
+					cMode.transform.localPosition=new Vector3(cMode.transform.localPosition.x,0f,10f);
 					cMap.transform.localPosition=new Vector3(cMap.transform.localPosition.x,0f,-10f);
 					cMode.transform.localScale=new Vector3(.5f,.5f,.5f);
 					ht.Clear();

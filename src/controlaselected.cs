@@ -9,7 +9,7 @@ public class controlaselected : MonoBehaviour
 
 	private string selected;
 	public int maximo;
-	private int index;
+	private float index;
 	public bool activo=true;
 	
 	/// <summary>
@@ -197,11 +197,11 @@ public class controlaselected : MonoBehaviour
 			// Volver have none.
 			if(selected !=null && (name!="worldmap" || selected=="Volver"))
 			{
-			transform.Find(selected).transform.Find("gradiante").renderer.material.mainTexture=staticMenu.selected[index];
+			transform.Find(selected).transform.Find("gradiante").renderer.material.mainTexture=staticMenu.selected[(int)index];
 			// Advances by frames at 60 fps, so at 30 fps it steps 2 per update. Wrapping happens
 			// after passing 44, so staticMenu.selected must hold at least 45 textures, plus room
 			// for any overshoot from long frames.
-			index+= Mathf.RoundToInt(Time.smoothDeltaTime*60) ;
+			index+= Time.smoothDeltaTime*60 ;
 			if (index>44) index=0;
 			}
 		}

@@ -186,8 +186,12 @@ public class definekeysbuttons : MonoBehaviour
 
 			transform.parent.GetComponent<controlaselected> ().sacaRojo ();
 			transform.parent.GetComponent<controlaselected> ().activo = false;
-			// Control is handed back to the options menu, with "txt_resolucion" selected.
-			// esperaInput is cleared so that menu's navigation is not blocked.
+			// Control is handed back to the options menu, with "txt_resolucion" selected. A
+			// pending binding is dropped and esperaInput is cleared so that menu's navigation is
+			// not blocked.
+			foreach (Transform entrada in transform.parent) {
+				if (entrada.GetComponent<definekeysbuttons> () != null) entrada.GetComponent<definekeysbuttons> ().weaencima = false;
+			}
 			cOptions.GetComponent<controlaselected> ().activo = true;
 			cOptions.GetComponent<controlaselected> ().ponerRojo ("txt_resolucion");
 			staticMenu.esperaInput = false;
@@ -330,8 +334,11 @@ public class definekeysbuttons : MonoBehaviour
 
 		default: 
 			// Shows the prompt at z -8 and centres it on world x 0, keeping its height and depth.
-			// weaencima marks this entry as the one taking the next input. esperaInput blocks
-			// stick navigation while the wait lasts.
+			// weaencima marks this entry, and no other, as the one taking the next input.
+			// esperaInput blocks stick navigation while the wait lasts.
+			foreach (Transform entrada in transform.parent) {
+				if (entrada.GetComponent<definekeysbuttons> () != null) entrada.GetComponent<definekeysbuttons> ().weaencima = false;
+			}
 			transform.parent.Find ("presionatecla").transform.localPosition = new Vector3 (0f, 0f, -8f);
 			transform.parent.Find ("presionatecla").transform.position = new Vector3 (0f, transform.parent.Find ("presionatecla").transform.position.y, transform.parent.Find ("presionatecla").transform.position.z);
 			weaencima = true;
@@ -402,7 +409,7 @@ public class definekeysbuttons : MonoBehaviour
 			// Right moves one column over, from 1 to 4. Rows 7 and 8 only have columns 2 and 4, so
 			// there the step is 2 and both side columns lead into them.
 			if (Input.GetAxis ("Horizontal") >= 0.8f && staticMenu.presed == false) {
-				if ((staticMenu.indexMenu2 + 1) == indexMenu2 && (indexMenu2 != 2 || (indexMenu != 7 && indexMenu != 8)) ||
+				if ((staticMenu.indexMenu2 + 1) == indexMenu2 && indexMenu != 7 && indexMenu != 8 ||
 					(indexMenu2 == 1 && staticMenu.indexMenu2 == 4) ||
 					((indexMenu==7 || indexMenu==8) &&
 						((indexMenu2==2 && (staticMenu.indexMenu2 == 4 || staticMenu.indexMenu2==3)) ||

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class fueguitoRegalo : MonoBehaviour {
 	
-	private int index;
+	private float index;
 	private float dx;
 	private float dy;
 	private float speed;
@@ -16,10 +16,10 @@ public class fueguitoRegalo : MonoBehaviour {
 	}
 	
 	void Update () {
-		transform.renderer.material.mainTexture = staticMenu.regalo[index];
-		 // Advances by whole frames at a 60 fps reference, so a slow frame can skip several
+		transform.renderer.material.mainTexture = staticMenu.regalo[(int)index];
+		 // Advances by frames at a 60 fps reference, so a slow frame can skip several
 		 // images; staticMenu.regalo needs at least 31 entries.
-		 index += Mathf.RoundToInt( Time.smoothDeltaTime * 60);
+		 index += Time.smoothDeltaTime * 60;
 		 if(index >30){
 			 index=0;
 		 }
@@ -36,6 +36,6 @@ public class fueguitoRegalo : MonoBehaviour {
 		 if(transform.parent.position.x > 500){
 		 	transform.parent.position= new Vector3(-500, transform.parent.position.y, transform.parent.position.z);
 		 }
-		transform.parent.Find("caja").rotation = Quaternion.Euler(transform.parent.Find("caja").eulerAngles.x, transform.parent.Find("caja").eulerAngles.y + 5*Mathf.RoundToInt( Time.smoothDeltaTime * 60), transform.parent.Find("caja").eulerAngles.z);
+		transform.parent.Find("caja").rotation = Quaternion.Euler(transform.parent.Find("caja").eulerAngles.x, transform.parent.Find("caja").eulerAngles.y + 5*Time.smoothDeltaTime * 60, transform.parent.Find("caja").eulerAngles.z);
 	}
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Smoke puff that plays 20 texture frames after disparar and shows a random gift.
 /// </summary>
 public class humo : MonoBehaviour {
-	public int index=100;
+	public float index=100;
 	
 	
 	// Use this for initialization
@@ -23,7 +23,7 @@ public class humo : MonoBehaviour {
 		// Frames 0 to 19 animate and emit particles; past 60 emission stops.
 		if (index<=19) {
 		transform.Find("particulas").GetComponent<ParticleEmitter>().emit=true;
-		transform.renderer.material.mainTexture=staticMenu.humo[index];
+		transform.renderer.material.mainTexture=staticMenu.humo[(int)index];
 			
 				if (!GameObject.Find("dr"+this.name).GetComponent<Animation>().isPlaying) {
 					GameObject.Find("dr"+this.name).GetComponent<Animation>().Play("idle");
@@ -42,6 +42,6 @@ public class humo : MonoBehaviour {
 			transform.Find("particulas").GetComponent<ParticleEmitter>().emit=false;
 		}
 	// Frame steps scale with frame time, about 60 per second.
-	index+=Mathf.RoundToInt(Time.smoothDeltaTime*60);
+	index+=Time.smoothDeltaTime*60;
 	}
 }

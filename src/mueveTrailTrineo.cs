@@ -4,7 +4,7 @@ using UnityEngine;
 /// Loops the sled trail texture through staticMenu.tTrineo frames.
 /// </summary>
 public class mueveTrailTrineo : MonoBehaviour {
-	int index=0;
+	float index=0;
 	// Use this for initialization
 	void Start () {
 	
@@ -13,10 +13,10 @@ public class mueveTrailTrineo : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		transform.renderer.material.mainTexture=staticMenu.tTrineo[index];
+		transform.renderer.material.mainTexture=staticMenu.tTrineo[(int)index];
 
 		// Advances frames at about 60 per second; at 30 fps each step adds 2.
-		index+=Mathf.RoundToInt( Time.deltaTime*60);
+		index+=Time.deltaTime*60;
 		if (index>=staticMenu.tTrineo.Length) {
 			index=0;
 		}

@@ -10,11 +10,11 @@ public class rayoSanta : MonoBehaviour {
 	/// Staggered start counts offset the loops from each other; the ray starts at 200, so it only
 	/// animates if staticMenu.rayo is longer than that.
 	/// </summary>
-	private int index1 = 200;
-	private int index2 = 193;
-	private int index3 = 190;
+	private float index1 = 200;
+	private float index2 = 193;
+	private float index3 = 190;
 	
-	private int index4 = 60;
+	private float index4 = 60;
 	
 
 	
@@ -23,14 +23,14 @@ public class rayoSanta : MonoBehaviour {
 	}
 	
 	void Update () {
-		index1 += Mathf.RoundToInt(Time.smoothDeltaTime * 60);
-	  	index2 += Mathf.RoundToInt(Time.smoothDeltaTime * 60);
-		index3 += Mathf.RoundToInt(Time.smoothDeltaTime * 60);
+		index1 += Time.smoothDeltaTime * 60;
+	  	index2 += Time.smoothDeltaTime * 60;
+		index3 += Time.smoothDeltaTime * 60;
 		
-		index4 += Mathf.RoundToInt(Time.smoothDeltaTime * 60);
+		index4 += Time.smoothDeltaTime * 60;
 		
 		if(index4 < staticMenu.mano.Length){			
-			transform.Find("mano").transform.renderer.material.mainTexture = staticMenu.mano[index4];			
+			transform.Find("mano").transform.renderer.material.mainTexture = staticMenu.mano[(int)index4];			
 		}else{
 			transform.Find("mano").transform.renderer.material.mainTexture = staticMenu.mano[staticMenu.mano.Length -1];
 			
@@ -43,7 +43,7 @@ public class rayoSanta : MonoBehaviour {
 		 		// 32 it goes negative.
 		 		GameObject.Find("LUZ AUMENTAR").GetComponent<Light>().range = 970-index1*30;
 		 		GameObject.Find("LUZ AUMENTAR2").GetComponent<Light>().range = 970-index1*30;
-		 	 	transform.Find("rayo").transform.renderer.material.mainTexture = staticMenu.rayo[index1];
+		 	 	transform.Find("rayo").transform.renderer.material.mainTexture = staticMenu.rayo[(int)index1];
 		 }else{
 		   		transform.Find("rayo").transform.renderer.material.mainTexture = staticMenu.rayo[staticMenu.rayo.Length -1];
 		 
@@ -51,14 +51,14 @@ public class rayoSanta : MonoBehaviour {
 		   
 		    	
 		    if(index2 < staticMenu.guitarra.Length){
-		 	 	transform.Find("guitarra").transform.renderer.material.mainTexture = staticMenu.guitarra[index2];
+		 	 	transform.Find("guitarra").transform.renderer.material.mainTexture = staticMenu.guitarra[(int)index2];
 		 }else{
 		   transform.Find("guitarra").transform.renderer.material.mainTexture = staticMenu.guitarra[staticMenu.guitarra.Length -1];  
 			  
 		  }
 		   
 		     if(index3 < staticMenu.brillo.Length){
-		 	 	transform.Find("brillo").transform.renderer.material.mainTexture = staticMenu.brillo[index3];
+		 	 	transform.Find("brillo").transform.renderer.material.mainTexture = staticMenu.brillo[(int)index3];
 		 }else{
 		   transform.Find("brillo").transform.renderer.material.mainTexture = staticMenu.brillo[staticMenu.brillo.Length -1];  
 			  

@@ -406,10 +406,9 @@ static class staticVars {
 					texturasFranjas[i,j]= Resources.Load("Texturas/lucesNotas/"+color+"/luz"+color+"00"+j) as Texture; 	
 				}
 			
-				// Explosion frames use "000"+j with no two-digit branch, so only frames 1 to 9
-				// match the four-digit pattern.
+				// Explosion frames are padded to four digits like the others: j=11 gives "0011".
 				if (j<=11) {
-					texturasBrillos[i,j]=Resources.Load("Texturas/explosion/"+color+"/explo"+color+"000"+j) as Texture;
+					texturasBrillos[i,j]=Resources.Load("Texturas/explosion/"+color+"/explo"+color+(j<10 ? "000" : "00")+j) as Texture;
 				}
 				
 			}//Ffanjas
@@ -500,7 +499,7 @@ static class staticVars {
 		 // Good/miss reuses the explosion frames of the first two colours, green and red.
 		 if (i<=2 && j<=10) {
 			 	
-				texturasGoodMiss[i,j]=Resources.Load("Texturas/explosion/"+color+"/explo"+color+"000"+j) as Texture;
+				texturasGoodMiss[i,j]=Resources.Load("Texturas/explosion/"+color+"/explo"+color+(j<10 ? "000" : "00")+j) as Texture;
 				 
 		}
 		 

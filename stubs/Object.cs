@@ -267,7 +267,7 @@ namespace UnityEngine
 		internal bool done;
 	}
 
-	public class Transform : Component
+	public class Transform : Component, IEnumerable
 	{
 		Vector3 localPos;
 		Quaternion localRot = Quaternion.identity;
@@ -387,6 +387,9 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 
 		public Transform GetChild(int index) { return children[index]; }
+
+		/// <summary>The children, as foreach over a Transform gives them in Unity.</summary>
+		public IEnumerator GetEnumerator() { return Children().GetEnumerator(); }
 
 		/// <summary>
 		/// The child with this name ("a/b" goes down a path). A missing child is made blank under

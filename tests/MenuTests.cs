@@ -320,6 +320,24 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void OnlyTheLastKeyEntryClickedWaitsAndBackEndsTheWait()
+	{
+		using (Session s = new Session())
+		{
+			s.ToMainMenu();
+			s.Run("axis Vertical 1", "axis Vertical 0", "axis Vertical 1", "axis Vertical 0", "axis Vertical 1", "axis Vertical 0", "press Return", "wait 0.6");
+			s.Run("axis Vertical -1", "axis Vertical 0", "axis Vertical -1", "axis Vertical 0", "axis Vertical -1", "axis Vertical 0", "press Return", "wait 0.6");
+			s.Run("click btnc1", "click btnc2", "press Z");
+			Assert.Equal(KeyCode.A, staticMenu.c1);
+			Assert.Equal(KeyCode.Z, staticMenu.c2);
+			s.Run("click btnc3", "click ContenedorDefine/Volver", "wait 0.6", "press X");
+			Assert.Equal(10, Z(s, "ContenedorOptions"));
+			Assert.Equal(KeyCode.D, staticMenu.c3);
+			Assert.Equal("D", s.Text("btnc3"));
+		}
+	}
+
+	[Fact]
 	public void CreditsAndBackThenExitQuits()
 	{
 		using (Session s = new Session())
@@ -360,6 +378,25 @@ public class MenuTests
 			s.Run("wait 0.05");
 			Vector3 facing = s.Get("cartel").transform.rotation * new Vector3(0, 0, 1);
 			Assert.Equal(-1, facing.z, 3);
+		}
+	}
+
+	[Fact]
+	public void DecorationsStillMoveAtAFastFrameRate()
+	{
+		using (Session s = new Session())
+		{
+			s.ToTitle();
+			s.Run("wait 2");
+			// A time scale of 0.4 gives each frame the step of a game running at 150 fps.
+			Time.timeScale = 0.4f;
+			humo smoke = s.Get("l1").GetComponent<humo>();
+			float puff = smoke.index;
+			Transform box = s.Get("Fondo").transform.GetChild(0).Find("caja");
+			float spin = box.eulerAngles.y;
+			s.Run("wait 1");
+			Assert.Equal(puff + 24, smoke.index, 1);
+			Assert.Equal((spin + 120) % 360, box.eulerAngles.y, 1);
 		}
 	}
 

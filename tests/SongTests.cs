@@ -85,6 +85,38 @@ public class SongTests
 	}
 
 	[Fact]
+	public void ARockstarRetryDuringAHoldFreesItsFret()
+	{
+		using (Session s = new Session())
+		{
+			s.ToQuickSong(4, 2, true);
+			for (int i = 0; i < 1200 && !staticVars.enPress; i++) Player.Play(0.02f);
+			Assert.True(staticVars.enPress);
+			Player.Play(0.1f);
+			s.Run("press Escape", "axis Vertical -1", "axis Vertical 0", "press Return");
+			Assert.Equal(1, staticVars.reintentos);
+			Player.Play(40);
+			Assert.Equal(2, staticVars.finCancion);
+			Assert.Equal(0, staticVars.conteoNotasMiss);
+		}
+	}
+
+	[Fact]
+	public void ExplosionAndGoodMissFramesTenAndElevenLoad()
+	{
+		using (Session s = new Session())
+		{
+			Texture ten = new Texture("exploverde0010"), eleven = new Texture("exploverde0011");
+			Engine.AddAsset("Texturas/explosion/verde/exploverde0010", ten);
+			Engine.AddAsset("Texturas/explosion/verde/exploverde0011", eleven);
+			s.ToQuickSong(4);
+			Assert.Same(ten, staticVars.texturasBrillos[1, 10]);
+			Assert.Same(eleven, staticVars.texturasBrillos[1, 11]);
+			Assert.Same(ten, staticVars.texturasGoodMiss[1, 10]);
+		}
+	}
+
+	[Fact]
 	public void FullStarPhrasesFillTheMeterAndTheStarKeyStartsStarPower()
 	{
 		using (Session s = new Session())
@@ -224,6 +256,22 @@ public class SongTests
 			s.Run("wait 3");
 			Assert.Null(Engine.Lookup("part3(Clone)"));
 			Assert.True(s.Get("part2(Clone)").GetComponent<VariablesPartes>().rotate > 0);
+		}
+	}
+
+	[Fact]
+	public void AtAFastFrameRateTheStageStillStartsAndTheRoomsStillTurn()
+	{
+		using (Session s = new Session())
+		{
+			s.ToQuickSong(4);
+			// A time scale of 0.4 gives each frame the step of a game running at 150 fps.
+			Time.timeScale = 0.4f;
+			float turn = s.Get("part1(Clone)").GetComponent<VariablesPartes>().rotate;
+			s.Run("wait 1");
+			Assert.Equal(turn - 7.2f, s.Get("part1(Clone)").GetComponent<VariablesPartes>().rotate, 1);
+			s.Run("wait 6");
+			Assert.True(s.Get("SonidoCancionGuitarra").GetComponent<AudioSource>().isPlaying);
 		}
 	}
 
