@@ -189,9 +189,7 @@ public class definekeysbuttons : MonoBehaviour
 			// Control is handed back to the options menu, with "txt_resolucion" selected. A
 			// pending binding is dropped and esperaInput is cleared so that menu's navigation is
 			// not blocked.
-			foreach (Transform entrada in transform.parent) {
-				if (entrada.GetComponent<definekeysbuttons> () != null) entrada.GetComponent<definekeysbuttons> ().weaencima = false;
-			}
+			sueltaEsperas ();
 			cOptions.GetComponent<controlaselected> ().activo = true;
 			cOptions.GetComponent<controlaselected> ().ponerRojo ("txt_resolucion");
 			staticMenu.esperaInput = false;
@@ -336,9 +334,7 @@ public class definekeysbuttons : MonoBehaviour
 			// Shows the prompt at z -8 and centres it on world x 0, keeping its height and depth.
 			// weaencima marks this entry, and no other, as the one taking the next input.
 			// esperaInput blocks stick navigation while the wait lasts.
-			foreach (Transform entrada in transform.parent) {
-				if (entrada.GetComponent<definekeysbuttons> () != null) entrada.GetComponent<definekeysbuttons> ().weaencima = false;
-			}
+			sueltaEsperas ();
 			transform.parent.Find ("presionatecla").transform.localPosition = new Vector3 (0f, 0f, -8f);
 			transform.parent.Find ("presionatecla").transform.position = new Vector3 (0f, transform.parent.Find ("presionatecla").transform.position.y, transform.parent.Find ("presionatecla").transform.position.z);
 			weaencima = true;
@@ -846,6 +842,15 @@ public class definekeysbuttons : MonoBehaviour
 			GetComponent<TextMesh> ().text = Event.current.keyCode.ToString ();
 			transform.parent.Find ("presionatecla").transform.localPosition = new Vector3 (0f, 0f, -20f);
 			seteaTeclado (Event.current.keyCode);
+		}
+	}
+
+	/// <summary>
+	/// Ends the wait of every entry of this menu, so no earlier click takes the next input.
+	/// </summary>
+	void sueltaEsperas(){
+		foreach (Transform entrada in transform.parent) {
+			if (entrada.GetComponent<definekeysbuttons> () != null) entrada.GetComponent<definekeysbuttons> ().weaencima = false;
 		}
 	}
 

@@ -280,9 +280,7 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			s.ToMainMenu();
-			s.Run("axis Vertical 1", "axis Vertical 0", "axis Vertical 1", "axis Vertical 0", "axis Vertical 1", "axis Vertical 0", "press Return", "wait 0.6");
-			s.Run("axis Vertical -1", "axis Vertical 0", "axis Vertical -1", "axis Vertical 0", "axis Vertical -1", "axis Vertical 0", "press Return", "wait 0.6");
+			s.ToDefineKeys();
 			Assert.Equal(10, Z(s, "ContenedorDefine"));
 			Assert.True(Highlighted(s, "btnc1"));
 			Assert.Equal("A", s.Text("btnc1"));
@@ -324,9 +322,7 @@ public class MenuTests
 	{
 		using (Session s = new Session())
 		{
-			s.ToMainMenu();
-			s.Run("axis Vertical 1", "axis Vertical 0", "axis Vertical 1", "axis Vertical 0", "axis Vertical 1", "axis Vertical 0", "press Return", "wait 0.6");
-			s.Run("axis Vertical -1", "axis Vertical 0", "axis Vertical -1", "axis Vertical 0", "axis Vertical -1", "axis Vertical 0", "press Return", "wait 0.6");
+			s.ToDefineKeys();
 			s.Run("click btnc1", "click btnc2", "press Z");
 			Assert.Equal(KeyCode.A, staticMenu.c1);
 			Assert.Equal(KeyCode.Z, staticMenu.c2);

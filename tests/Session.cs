@@ -84,6 +84,14 @@ public sealed class Session : IDisposable
 		Run("press Space", "wait 1.6");
 	}
 
+	/// <summary>Options, then Define Keys from the main menu: the key entries, btnc1 highlighted.</summary>
+	public void ToDefineKeys()
+	{
+		ToMainMenu();
+		Run("axis Vertical 1", "axis Vertical 0", "axis Vertical 1", "axis Vertical 0", "axis Vertical 1", "axis Vertical 0", "press Return", "wait 0.6");
+		Run("axis Vertical -1", "axis Vertical 0", "axis Vertical -1", "axis Vertical 0", "axis Vertical -1", "axis Vertical 0", "press Return", "wait 0.6");
+	}
+
 	/// <summary>New Game confirmed: the difficulty panel, easy highlighted.</summary>
 	public void ToDifficulty()
 	{
