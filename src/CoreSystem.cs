@@ -232,7 +232,7 @@ public class CoreSystem : MonoBehaviour
 		notas = new GameObject[600];
 		lineas = new GameObject[600, 50];
 		
-		((Transform)transform.Find ("energia")).renderer.material.mainTexture = staticVars.texturasEnergia [1, 29];
+		transform.Find ("energia").renderer.material.mainTexture = staticVars.texturasEnergia [1, 29];
 		
 
 		
@@ -285,7 +285,7 @@ public class CoreSystem : MonoBehaviour
 	{
 		string rellenoText = staticVars.score.ToString ();
 		if (rellenoText == "0") {
-			((Transform)transform.Find ("scoreTexto")).GetComponent<TextMesh> ().text = "00000000";
+			transform.Find ("scoreTexto").GetComponent<TextMesh> ().text = "00000000";
 		} else {
 			int tamanoN = rellenoText.Length;
 			// Pads the score to 8 digits, for example 1234 becomes "00001234". A value longer than
@@ -295,12 +295,12 @@ public class CoreSystem : MonoBehaviour
 			for (int i = 0; i < dif; i++) {
 				prefijo += "0";
 			}
-			((Transform)transform.Find ("scoreTexto")).GetComponent<TextMesh> ().text = prefijo + rellenoText;
+			transform.Find ("scoreTexto").GetComponent<TextMesh> ().text = prefijo + rellenoText;
 		}
 		
 		string rellenoS = staticVars.streak.ToString ();
 		if (rellenoS == "0") {
-			((Transform)transform.Find ("scoreStreak")).GetComponent<TextMesh> ().text = "000";
+			transform.Find ("scoreStreak").GetComponent<TextMesh> ().text = "000";
 		} else {
 			int tamanoNS = rellenoS.Length;
 			// Pads the streak to 3 digits, for example 7 becomes "007".
@@ -309,32 +309,32 @@ public class CoreSystem : MonoBehaviour
 			for (int i = 0; i < dif; i++) {
 				prefijoS += "0";
 			}
-			((Transform)transform.Find ("scoreStreak")).GetComponent<TextMesh> ().text = prefijoS + rellenoS;
+			transform.Find ("scoreStreak").GetComponent<TextMesh> ().text = prefijoS + rellenoS;
 		}
-		((Transform)transform.Find ("scoreCombo")).renderer.material.mainTexture = staticVars.texturasNumeros [1, staticVars.combo];
+		transform.Find ("scoreCombo").renderer.material.mainTexture = staticVars.texturasNumeros [1, staticVars.combo];
 		
 		// A song that begins below full energy queues the refill animation.
 		if(staticVars.energia < 28){
 			bonusEnergia = true;
 		}
 		///codigo starpower
-		((Transform)transform.Find ("starReady")).renderer.material.mainTexture = staticVars.texturasStarReady [1, 1];
-		((Transform)transform.Find ("starReadyPanel")).renderer.enabled = false;
+		transform.Find ("starReady").renderer.material.mainTexture = staticVars.texturasStarReady [1, 1];
+		transform.Find ("starReadyPanel").renderer.enabled = false;
 		indexTexturaStarReady = 1;
 		staticVars.apareceStarReady = false;
 		staticVars.starReadyMostrado = false;
 		
 		for(int i=0;i<=8;i++){
-			((Transform)((Transform)transform.Find("brilloPelotaA"+i)).transform).renderer.material.mainTexture = staticVars.texturasBrillos [1, 11];
+			transform.Find("brilloPelotaA"+i).transform.renderer.material.mainTexture = staticVars.texturasBrillos [1, 11];
 			
-			((Transform)((Transform)transform.Find ("brilloPelotaB"+i)).transform).renderer.material.mainTexture = staticVars.texturasBrillos [1, 11];
+			transform.Find ("brilloPelotaB"+i).transform.renderer.material.mainTexture = staticVars.texturasBrillos [1, 11];
 		}
 		
 		for (int i = 1; i <= 9; i++) {
 			for (int j = 1; j <= 2; j++) {
-				((Transform)((Transform)((Transform)GameObject.Find ("Guitarra").transform.Find ("_starpower")).transform.Find ("P" + i + j))).GetComponent<Light> ().enabled = false;
+				GameObject.Find ("Guitarra").transform.Find ("_starpower").transform.Find ("P" + i + j).GetComponent<Light> ().enabled = false;
 				if (j == 2) {
-					((Transform)((Transform)((Transform)GameObject.Find ("Guitarra").transform.Find ("_starpower")).transform.Find ("P" + i + j))).GetComponent<Animation> ().Stop ();
+					GameObject.Find ("Guitarra").transform.Find ("_starpower").transform.Find ("P" + i + j).GetComponent<Animation> ().Stop ();
 				}
 			}
 		}
@@ -343,32 +343,32 @@ public class CoreSystem : MonoBehaviour
 		// pulse and arms star power.
 		for (int i = 0; i < staticVars.aumentaPelota; i++) {
 			for (int j = 1; j <= 2; j++) {
-				((Transform)((Transform)((Transform)GameObject.Find ("Guitarra").transform.Find ("_starpower")).transform.Find ("P" + (i + 1) + j))).GetComponent<Light> ().enabled = true;
+				GameObject.Find ("Guitarra").transform.Find ("_starpower").transform.Find ("P" + (i + 1) + j).GetComponent<Light> ().enabled = true;
 			}
 		}
 		
 		if (staticVars.aumentaPelota == 9) {
 			int j = 2;
 			for (int i = 1; i <= 9; i++) {
-				((Transform)((Transform)((Transform)GameObject.Find ("Guitarra").transform.Find ("_starpower")).transform.Find ("P" + i + j))).GetComponent<Animation> ().Play ();
+				GameObject.Find ("Guitarra").transform.Find ("_starpower").transform.Find ("P" + i + j).GetComponent<Animation> ().Play ();
 			}
 		}
 			
 		for (int i = 1; i <= 5; i++) {
 			for (int j =1; j <= 6; j++) {
-				((Transform)((Transform)transform.Find ("Nota " + i)).transform.Find ("brillo" + j)).renderer.material.mainTexture = staticVars.texturasBrillos [1, 11];
+				transform.Find ("Nota " + i).transform.Find ("brillo" + j).renderer.material.mainTexture = staticVars.texturasBrillos [1, 11];
 				if (j == 2 || j == 4 || j == 6) {
-					((Transform)((Transform)((Transform)transform.Find ("Nota " + i)).transform.Find ("brillo" + j)).transform.Find ("LuzD")).GetComponent<Light> ().enabled = false;
+					transform.Find ("Nota " + i).transform.Find ("brillo" + j).transform.Find ("LuzD").GetComponent<Light> ().enabled = false;
 				}
 				if (j <= 3) {
-					((Transform)((Transform)transform.Find ("Nota " + i)).transform.Find ("franjaBase" + j)).renderer.material.mainTexture = staticVars.texturasFranjas [1, 12];
+					transform.Find ("Nota " + i).transform.Find ("franjaBase" + j).renderer.material.mainTexture = staticVars.texturasFranjas [1, 12];
 
-					((Transform)((Transform)((Transform)transform.Find ("Nota " + i)).transform.Find ("franjaBase" + j)).transform.Find ("Luz")).GetComponent<Light> ().enabled = false;
-					((Transform)((Transform)transform.Find ("Nota " + i)).transform.Find ("particulas" + j)).renderer.material.mainTexture = staticVars.texturasParticulas2 [1, 27];
+					transform.Find ("Nota " + i).transform.Find ("franjaBase" + j).transform.Find ("Luz").GetComponent<Light> ().enabled = false;
+					transform.Find ("Nota " + i).transform.Find ("particulas" + j).renderer.material.mainTexture = staticVars.texturasParticulas2 [1, 27];
 				}
 				if (j <= 2) {
-					((Transform)((Transform)transform.Find ("Nota " + i)).transform.Find ("press" + j)).renderer.enabled = false;
-					((Transform)((Transform)transform.Find ("Nota " + i)).transform.Find ("press" + j)).renderer.enabled = false;
+					transform.Find ("Nota " + i).transform.Find ("press" + j).renderer.enabled = false;
+					transform.Find ("Nota " + i).transform.Find ("press" + j).renderer.enabled = false;
 				}
 			}
 		}
@@ -423,8 +423,8 @@ public class CoreSystem : MonoBehaviour
 	private void apareceHudScore ()
 	{
 		Hashtable hash = new Hashtable ();
-		((Transform)transform.Find("hudPlano1").transform).renderer.enabled = true;
-		((Transform)transform.Find("hudPlano2").transform).renderer.enabled = true;
+		transform.Find("hudPlano1").transform.renderer.enabled = true;
+		transform.Find("hudPlano2").transform.renderer.enabled = true;
 		
 		hash.Clear ();
 		hash.Add ("position", new Vector3(staticVars.hudPlano2X, transform.Find("hudPlano2").transform.localPosition.y, transform.Find("hudPlano2").transform.localPosition.z));
@@ -713,38 +713,38 @@ public class CoreSystem : MonoBehaviour
 	private void seteaBotonesColor ()
 	{
 		for(int i = 1; i <= 5;i++){
-			((Transform)GameObject.Find ("Nota "+i).transform.Find("NotaBase"+i+"off")).renderer.enabled = true;
-			((Transform)GameObject.Find ("Nota "+i).transform.Find("NotaBase"+i+"on")).renderer.enabled = false;
-			((Transform)GameObject.Find ("Nota "+i).transform.Find("NotaBase"+i+"Xon")).renderer.enabled = false;
-			((Transform)GameObject.Find ("Nota "+i).transform.Find("NotaBase"+i+"Xoff")).renderer.enabled = false;
-			((Transform)GameObject.Find ("Nota "+i).transform.Find("Luz")).GetComponent<Light>().enabled = false;
+			GameObject.Find ("Nota "+i).transform.Find("NotaBase"+i+"off").renderer.enabled = true;
+			GameObject.Find ("Nota "+i).transform.Find("NotaBase"+i+"on").renderer.enabled = false;
+			GameObject.Find ("Nota "+i).transform.Find("NotaBase"+i+"Xon").renderer.enabled = false;
+			GameObject.Find ("Nota "+i).transform.Find("NotaBase"+i+"Xoff").renderer.enabled = false;
+			GameObject.Find ("Nota "+i).transform.Find("Luz").GetComponent<Light>().enabled = false;
 			
 			for(int j = 1; j <= 3;j++){
-				((Transform)((Transform)GameObject.Find ("Nota "+i).transform.Find("franjaBase"+j)).transform.Find ("Luz")).GetComponent<Light>().color = lucesArray[i-1];
-				((Transform)((Transform)GameObject.Find ("Nota "+i).transform.Find("brillo"+j*2)).transform.Find ("LuzD")).GetComponent<Light>().color = lucesArray[i-1];
+				GameObject.Find ("Nota "+i).transform.Find("franjaBase"+j).transform.Find ("Luz").GetComponent<Light>().color = lucesArray[i-1];
+				GameObject.Find ("Nota "+i).transform.Find("brillo"+j*2).transform.Find ("LuzD").GetComponent<Light>().color = lucesArray[i-1];
 			}
 		}
 		
 		for(int i = 1; i <= 3;i++){
-			((Transform)GameObject.Find ("botonGood").transform.Find ("Luz"+i)).GetComponent<Light>().enabled = false;
-			((Transform)GameObject.Find ("botonMiss").transform.Find ("Luz"+i)).GetComponent<Light>().enabled = false;
+			GameObject.Find ("botonGood").transform.Find ("Luz"+i).GetComponent<Light>().enabled = false;
+			GameObject.Find ("botonMiss").transform.Find ("Luz"+i).GetComponent<Light>().enabled = false;
 		}
 		
-		((Transform)GameObject.Find ("botonGood").transform).renderer.enabled = false;
-		((Transform)GameObject.Find ("botonMiss").transform).renderer.enabled = false;
-		((Transform)GameObject.Find ("botonNada").transform).renderer.enabled = true;
+		GameObject.Find ("botonGood").transform.renderer.enabled = false;
+		GameObject.Find ("botonMiss").transform.renderer.enabled = false;
+		GameObject.Find ("botonNada").transform.renderer.enabled = true;
 	}
 	
 	
 	
 	private void reproduceCancion ()
 	{
-		((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().clip = cancion;
-		((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().Play ();
+		transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().clip = cancion;
+		transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().Play ();
 	
 		
 		for (int i = 0; i < 4; i++)
-			((Transform)transform.Find ("guitarSpeaker0" + i)).GetComponent<Animation> ().Play ();
+			transform.Find ("guitarSpeaker0" + i).GetComponent<Animation> ().Play ();
 		
 		
 		
@@ -1177,30 +1177,30 @@ public class CoreSystem : MonoBehaviour
 			break;
 		}
 		if (staticVars.combo <= 4) {
-			((Transform)transform.Find ("scoreCombo")).renderer.material.mainTexture = staticVars.texturasNumeros [1, staticVars.combo];	
+			transform.Find ("scoreCombo").renderer.material.mainTexture = staticVars.texturasNumeros [1, staticVars.combo];	
 		} else if (staticVars.combo == 6) {
-			((Transform)transform.Find ("scoreCombo")).renderer.material.mainTexture = staticVars.texturasNumeros [1, 5];
+			transform.Find ("scoreCombo").renderer.material.mainTexture = staticVars.texturasNumeros [1, 5];
 		} else if (staticVars.combo == 8) {
-			((Transform)transform.Find ("scoreCombo")).renderer.material.mainTexture = staticVars.texturasNumeros [1, 6];
+			transform.Find ("scoreCombo").renderer.material.mainTexture = staticVars.texturasNumeros [1, 6];
 		}
 
 		for (int i = 1; i <= 5; i++) {
-			((Transform)GameObject.Find ("Nota " + i).transform.Find("Luz")).GetComponent<Light> ().color = lucesArray[i-1];
-			if(((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xon")).renderer.enabled){
-				((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xon")).renderer.enabled = false;
-				((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xoff")).renderer.enabled = false;
-				((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"on")).renderer.enabled = true;
-				((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"off")).renderer.enabled = false;
+			GameObject.Find ("Nota " + i).transform.Find("Luz").GetComponent<Light> ().color = lucesArray[i-1];
+			if(GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xon").renderer.enabled){
+				GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xon").renderer.enabled = false;
+				GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xoff").renderer.enabled = false;
+				GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"on").renderer.enabled = true;
+				GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"off").renderer.enabled = false;
 			}else{
-				((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xoff")).renderer.enabled = false;
-				((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xon")).renderer.enabled = false;
-				((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"on")).renderer.enabled = false;
-				((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"off")).renderer.enabled = true;
+				GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xoff").renderer.enabled = false;
+				GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xon").renderer.enabled = false;
+				GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"on").renderer.enabled = false;
+				GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"off").renderer.enabled = true;
 			}
 			
 			for (int j = 1; j <= 3; j++) {
-				((Transform)((Transform)GameObject.Find ("Nota "+i).transform.Find("franjaBase"+j)).transform.Find ("Luz")).GetComponent<Light>().color = lucesArray[i-1];
-				((Transform)((Transform)GameObject.Find ("Nota "+i).transform.Find("brillo"+j*2)).transform.Find ("LuzD")).GetComponent<Light>().color = lucesArray[i-1];
+				GameObject.Find ("Nota "+i).transform.Find("franjaBase"+j).transform.Find ("Luz").GetComponent<Light>().color = lucesArray[i-1];
+				GameObject.Find ("Nota "+i).transform.Find("brillo"+j*2).transform.Find ("LuzD").GetComponent<Light>().color = lucesArray[i-1];
 			}
 		}
 		
@@ -1224,12 +1224,12 @@ public class CoreSystem : MonoBehaviour
 	{
 		staticMenu.currentCancion = 1;
 		for (int i = 0; i < 4; i++) {
-			((Transform)transform.Find ("guitarSpeaker0" + i)).GetComponent<Animation> ().Stop ();
+			transform.Find ("guitarSpeaker0" + i).GetComponent<Animation> ().Stop ();
 		}
-		((Transform)transform.Find ("starReady")).renderer.material.mainTexture = staticVars.texturasStarReady [1, 1];
+		transform.Find ("starReady").renderer.material.mainTexture = staticVars.texturasStarReady [1, 1];
 		indexTexturaStarReady = 1;
 		staticVars.apareceStarReady = false;
-		((Transform)transform.Find ("starReadyPanel")).renderer.enabled = false;
+		transform.Find ("starReadyPanel").renderer.enabled = false;
 		seteaBotonesColor ();
 		
 		staticVars.finCancion = 1;
@@ -1244,7 +1244,7 @@ public class CoreSystem : MonoBehaviour
 		
 		
 		
-		((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().Stop ();
+		transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().Stop ();
 		mataNotas ();
 		
 		
@@ -1555,7 +1555,7 @@ public class CoreSystem : MonoBehaviour
 		// The combo check runs once and then sets `comboMensajeMostrar`. `missCombo` clears it
 		// again only when no message is on screen.
 		if (staticVars.comboMensajeMostrar == false && staticVars.comboMensajeVisto == false
-			&& ((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().isPlaying
+			&& transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().isPlaying
 			&& staticVars.pauseGame == false) {
 			staticVars.comboMensajeMostrar = true;
 			compruebaComboMensaje ();
@@ -1566,13 +1566,13 @@ public class CoreSystem : MonoBehaviour
 			// The refill animation runs frames 2 to 21. On frame 4 it adds 8 energy, capped at 28.
 			// It is only started from `seteaLuces` when energy begins the song below 28.
 			indexTexturaEnergiaFill++;
-			((Transform)transform.Find ("energiaRefil")).renderer.material.mainTexture = staticVars.texturasEnergyRefill [1, indexTexturaEnergiaFill];
+			transform.Find ("energiaRefil").renderer.material.mainTexture = staticVars.texturasEnergyRefill [1, indexTexturaEnergiaFill];
 			if(indexTexturaEnergiaFill == 4){
 				staticVars.energia += 8;
 				if(staticVars.energia > 28){
 					staticVars.energia = 28;
 				}
-				((Transform)transform.Find ("energia")).renderer.material.mainTexture = staticVars.texturasEnergia [1, staticVars.energia];
+				transform.Find ("energia").renderer.material.mainTexture = staticVars.texturasEnergia [1, staticVars.energia];
 			}
 			
 			if(indexTexturaEnergiaFill >= 21){
@@ -1589,27 +1589,27 @@ public class CoreSystem : MonoBehaviour
 		    && empezarJuego
 			&& staticVars.pauseGame == false
 			&& staticVars.finCancion == 0 
-			&& ((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().time > 3.5f) {
+			&& transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().time > 3.5f) {
 			
 			// The banner and its sound start only on the first of the 72 animation frames.
 			if(indexTexturaStarReady == 1
-				   && ((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().isPlaying
+				   && transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().isPlaying
 				& staticVars.pauseGame == false
 				& staticVars.finCancion == 0 
-				& ((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().time > 3.5f)
+				& transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().time > 3.5f)
 			{
-				((Transform)transform.Find ("starReadyPanel")).renderer.enabled = true;
-				((Transform)transform.Find ("starReadyPanel")).GetComponent<AudioSource>().clip = staticVars.starReadyS;
-				((Transform)transform.Find ("starReadyPanel")).GetComponent<AudioSource>().Play();
+				transform.Find ("starReadyPanel").renderer.enabled = true;
+				transform.Find ("starReadyPanel").GetComponent<AudioSource>().clip = staticVars.starReadyS;
+				transform.Find ("starReadyPanel").GetComponent<AudioSource>().Play();
 			}
 			
 			indexTexturaStarReady++;
 			
-			((Transform)transform.Find ("starReady")).renderer.material.mainTexture = staticVars.texturasStarReady [1, indexTexturaStarReady];
+			transform.Find ("starReady").renderer.material.mainTexture = staticVars.texturasStarReady [1, indexTexturaStarReady];
 			// After frame 72 the banner is marked as shown, so it does not repeat until star power
 			// is used.
 			if(indexTexturaStarReady >= 72){
-				((Transform)transform.Find ("starReadyPanel")).renderer.enabled = false;
+				transform.Find ("starReadyPanel").renderer.enabled = false;
 				indexTexturaStarReady = 1;
 				staticVars.apareceStarReady = true;
 				staticVars.starReadyMostrado = true;
@@ -1632,7 +1632,7 @@ public class CoreSystem : MonoBehaviour
 			// The song counts as finished when the audio stops and the last row is the sentinel.
 			// If the last note is a sustain, the round waits until its segment list begins with
 			// `numLineas` nulls, meaning its segments have been destroyed.
-			if (((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().isPlaying == false) {
+			if (transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().isPlaying == false) {
 				notasMuertas = totalNotas;
 				if (notasMatrix [totalNotas, 0] == -1 && staticVars.finCancion == 0) {
 					if (notasMatrix [notasMuertas, 2] > 0) {
@@ -1694,7 +1694,7 @@ public class CoreSystem : MonoBehaviour
 
 				}
 
-				float y = ((Transform)GameObject.Find ("Guitarra").transform.Find ("guitarNeck")).renderer.material.mainTextureOffset.y;
+				float y = GameObject.Find ("Guitarra").transform.Find ("guitarNeck").renderer.material.mainTextureOffset.y;
 				
 				float d_x = 0.0f;
 				float r_y = 0.0f;
@@ -1704,12 +1704,12 @@ public class CoreSystem : MonoBehaviour
 				// Scrolls the neck texture in step with the notes: offset = 4.37 / speed × time ×
 				// texture scale, keeping only the fractional part. Example: speed 2, time 3 s,
 				// scale 1 gives 6.555, so the offset is 0.555.
-				float r = m * ((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().time - m * d_x + r_y;
+				float r = m * transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().time - m * d_x + r_y;
 				
-				((Transform)GameObject.Find ("Guitarra").transform.Find ("guitarNeck")).renderer.material.mainTextureScale = new Vector2 (1, staticVars.guitarTextureScale);
-				((Transform)GameObject.Find ("Guitarra").transform.Find ("guitarNeckExtra")).renderer.material.mainTextureScale = new Vector2 (1, staticVars.guitarTextureScale);
+				GameObject.Find ("Guitarra").transform.Find ("guitarNeck").renderer.material.mainTextureScale = new Vector2 (1, staticVars.guitarTextureScale);
+				GameObject.Find ("Guitarra").transform.Find ("guitarNeckExtra").renderer.material.mainTextureScale = new Vector2 (1, staticVars.guitarTextureScale);
 				
-				r *= ((Transform)GameObject.Find ("Guitarra").transform.Find ("guitarNeck")).renderer.material.mainTextureScale.y;
+				r *= GameObject.Find ("Guitarra").transform.Find ("guitarNeck").renderer.material.mainTextureScale.y;
 				
 				
 				// The fractional part of a non-negative number is always below 1.
@@ -1718,8 +1718,8 @@ public class CoreSystem : MonoBehaviour
 				if (y > 1) {
 					y = 0.0f;
 				}
-				((Transform)GameObject.Find ("Guitarra").transform.Find ("guitarNeck")).renderer.material.mainTextureOffset = new Vector2 (0f, y);
-				((Transform)GameObject.Find ("Guitarra").transform.Find ("guitarNeckExtra")).renderer.material.mainTextureOffset = new Vector2 (0f, y);
+				GameObject.Find ("Guitarra").transform.Find ("guitarNeck").renderer.material.mainTextureOffset = new Vector2 (0f, y);
+				GameObject.Find ("Guitarra").transform.Find ("guitarNeckExtra").renderer.material.mainTextureOffset = new Vector2 (0f, y);
 
 				bool starPowerActivado = false;
 				
@@ -1734,8 +1734,8 @@ public class CoreSystem : MonoBehaviour
 							GameObject.Find ("santafbx").GetComponent<Animation> ().Play ("AtoD");
 							labelSanta = "LoopD";
 							((ParticleRenderer)GameObject.Find ("particulasSanta").GetComponent<ParticleRenderer> ()).enabled = true;
-							((Transform)transform.Find ("starReady")).renderer.material.mainTexture = staticVars.texturasStarReady [1, 72];
-							((Transform)transform.Find ("starReadyPanel")).renderer.enabled = false;
+							transform.Find ("starReady").renderer.material.mainTexture = staticVars.texturasStarReady [1, 72];
+							transform.Find ("starReadyPanel").renderer.enabled = false;
 							starPower = true;
 							staticVars.starPowerReady = false;
 							staticVars.quitaStarPower = true;
@@ -1765,30 +1765,30 @@ public class CoreSystem : MonoBehaviour
 							// The number textures have no slots for 6 and 8, so ×6 uses slot 5 and
 							// ×8 uses slot 6.
 							if (staticVars.combo <= 4) {
-								((Transform)transform.Find ("scoreCombo")).renderer.material.mainTexture = staticVars.texturasNumeros [1, staticVars.combo];	
+								transform.Find ("scoreCombo").renderer.material.mainTexture = staticVars.texturasNumeros [1, staticVars.combo];	
 							} else if (staticVars.combo == 6) {
-								((Transform)transform.Find ("scoreCombo")).renderer.material.mainTexture = staticVars.texturasNumeros [1, 5];
+								transform.Find ("scoreCombo").renderer.material.mainTexture = staticVars.texturasNumeros [1, 5];
 							} else if (staticVars.combo == 8) {
-								((Transform)transform.Find ("scoreCombo")).renderer.material.mainTexture = staticVars.texturasNumeros [1, 6];
+								transform.Find ("scoreCombo").renderer.material.mainTexture = staticVars.texturasNumeros [1, 6];
 							}
 
 							for (int i = 1; i <= 5; i++) {
-								((Transform)GameObject.Find ("Nota " + i).transform.Find("Luz")).GetComponent<Light> ().color = new Color((0/256f),(171/256f),(256/256f));
-								if(((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"on")).renderer.enabled){
-									((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xon")).renderer.enabled = true;
-									((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xoff")).renderer.enabled = false;
-									((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"on")).renderer.enabled = false;
-									((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"off")).renderer.enabled = false;
+								GameObject.Find ("Nota " + i).transform.Find("Luz").GetComponent<Light> ().color = new Color((0/256f),(171/256f),(256/256f));
+								if(GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"on").renderer.enabled){
+									GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xon").renderer.enabled = true;
+									GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xoff").renderer.enabled = false;
+									GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"on").renderer.enabled = false;
+									GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"off").renderer.enabled = false;
 								}else{
-									((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xoff")).renderer.enabled = true;
-									((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xon")).renderer.enabled = false;
-									((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"on")).renderer.enabled = false;
-									((Transform)GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"off")).renderer.enabled = false;
+									GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xoff").renderer.enabled = true;
+									GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"Xon").renderer.enabled = false;
+									GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"on").renderer.enabled = false;
+									GameObject.Find ("Nota "+i).transform.Find ("NotaBase"+i+"off").renderer.enabled = false;
 								}
 								
 								for (int j = 1; j <= 3; j++) {
-									((Transform)((Transform)GameObject.Find ("Nota "+i).transform.Find("franjaBase"+j)).transform.Find ("Luz")).GetComponent<Light>().color = new Color((0/256f),(171/256f),(256/256f));
-									((Transform)((Transform)GameObject.Find ("Nota "+i).transform.Find("brillo"+j*2)).transform.Find ("LuzD")).GetComponent<Light>().color = new Color((0/256f),(171/256f),(256/256f));
+									GameObject.Find ("Nota "+i).transform.Find("franjaBase"+j).transform.Find ("Luz").GetComponent<Light>().color = new Color((0/256f),(171/256f),(256/256f));
+									GameObject.Find ("Nota "+i).transform.Find("brillo"+j*2).transform.Find ("LuzD").GetComponent<Light>().color = new Color((0/256f),(171/256f),(256/256f));
 								}
 							}
 							// Skips the drain step in the same frame that star power is switched
@@ -1810,9 +1810,9 @@ public class CoreSystem : MonoBehaviour
 							staticVars.quitaStarPower2 = true;
 							aumentaPelotaAux--;
 							print ("el aumento de la pelota rq " + aumentaPelotaAux);
-							((Transform)((Transform)transform.Find ("_starpower").transform.Find ("P" + aumentaPelotaAux + "2"))).GetComponent<Animation> ().Stop ();
+							transform.Find ("_starpower").transform.Find ("P" + aumentaPelotaAux + "2").GetComponent<Animation> ().Stop ();
 							if (aumentaPelotaAux > staticVars.aumentaPelota) {
-								((Transform)((Transform)((Transform)transform.Find ("_starpower")).transform.Find ("P" + aumentaPelotaAux + "2"))).GetComponent<Light> ().enabled = false;
+								transform.Find ("_starpower").transform.Find ("P" + aumentaPelotaAux + "2").GetComponent<Light> ().enabled = false;
 							}
 						} else {
 							staticVars.quitaStarPower3 = false;
@@ -1821,7 +1821,7 @@ public class CoreSystem : MonoBehaviour
 						if (staticVars.quitaStarPower3) {
 							staticVars.quitaStarPower2 = false;
 							if (aumentaPelotaAux > staticVars.aumentaPelota) {
-								((Transform)((Transform)((Transform)transform.Find ("_starpower")).transform.Find ("P" + aumentaPelotaAux + "1"))).GetComponent<Light> ().enabled = false;
+								transform.Find ("_starpower").transform.Find ("P" + aumentaPelotaAux + "1").GetComponent<Light> ().enabled = false;
 							}
 							if (aumentaPelotaAux == 1) {
 								aumentaPelotaAux = 0;
@@ -1851,7 +1851,7 @@ public class CoreSystem : MonoBehaviour
 					if (notasMatrix [i, 0] != -1) {
 
 						if (staticVars.colision [i] == 0 && notas [i] == null && staticVars.perdida [i] == false
-						    && notasMatrix [i, 0] <= ((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().time) {
+						    && notasMatrix [i, 0] <= transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().time) {
 							creaNotas (i);
 							// `staticVars.totalNotas` is the count of spawned notes. The animation
 							// loop and `matarNota` use it as the upper bound.
@@ -1882,7 +1882,7 @@ public class CoreSystem : MonoBehaviour
 							}
 							
 							
-						} else if (notasMatrix [i, 0] > ((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().time) {
+						} else if (notasMatrix [i, 0] > transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().time) {
 							break;
 						}
 					} else {
@@ -1892,7 +1892,7 @@ public class CoreSystem : MonoBehaviour
 				
 				//animacion de notas y lineas
 				for (int i = staticVars.inicioNotas; i < staticVars.totalNotas; i++) {
-					if (notas [i] != null && notasMatrix[i,0] <= ((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().time) {
+					if (notas [i] != null && notasMatrix[i,0] <= transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().time) {
 						
 						
 						if (notasMatrix [i, 2] == 0) {
@@ -2072,7 +2072,7 @@ public class CoreSystem : MonoBehaviour
 		
 		float m = (r_y2 - r_y) / (d_x2 - d_x);
 		
-		float r = m * ((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().time - m * d_x + r_y;
+		float r = m * transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().time - m * d_x + r_y;
 		notas [i].transform.localPosition = new Vector3 (notas [i].transform.localPosition.x, notas [i].transform.localPosition.y, r);
 		
 		// The first time a note passes `posVisible`, it is marked as seen. If it opens a star
@@ -2136,7 +2136,7 @@ public class CoreSystem : MonoBehaviour
 		
 		float m = (r_y2 - r_y) / (d_x2 - d_x);
 
-		float r = m * ((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().time - m * d_x + r_y;
+		float r = m * transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().time - m * d_x + r_y;
 		
 		int j = 0; 
 		
@@ -2230,7 +2230,7 @@ public class CoreSystem : MonoBehaviour
 				
 				m = (r_y2 - r_y) / (d_x2 - d_x);
 				
-				r = m * ((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().time - m * d_x + r_y;
+				r = m * transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().time - m * d_x + r_y;
 
 				lineas [i, j].transform.localPosition = new Vector3 (lineas [i, j].transform.localPosition.x, lineas [i, j].transform.localPosition.y, r);
 				
@@ -2282,7 +2282,7 @@ public class CoreSystem : MonoBehaviour
 		}
 
 		staticVars.streak = 0;
-		((Transform)transform.Find ("scoreStreak")).GetComponent<TextMesh> ().text = "00"+staticVars.streak.ToString();
+		transform.Find ("scoreStreak").GetComponent<TextMesh> ().text = "00"+staticVars.streak.ToString();
 		
 		if (starPower) {
 			staticVars.combo = 2;
@@ -2290,11 +2290,11 @@ public class CoreSystem : MonoBehaviour
 			staticVars.combo = 1;
 		}
 		if (staticVars.combo <= 4) {
-			((Transform)transform.Find ("scoreCombo")).renderer.material.mainTexture = staticVars.texturasNumeros [1, staticVars.combo];	
+			transform.Find ("scoreCombo").renderer.material.mainTexture = staticVars.texturasNumeros [1, staticVars.combo];	
 		} else if (staticVars.combo == 6) {
-			((Transform)transform.Find ("scoreCombo")).renderer.material.mainTexture = staticVars.texturasNumeros [1, 5];
+			transform.Find ("scoreCombo").renderer.material.mainTexture = staticVars.texturasNumeros [1, 5];
 		} else if (staticVars.combo == 8) {
-			((Transform)transform.Find ("scoreCombo")).renderer.material.mainTexture = staticVars.texturasNumeros [1, 6];
+			transform.Find ("scoreCombo").renderer.material.mainTexture = staticVars.texturasNumeros [1, 6];
 		}
 	}
 	
@@ -2306,19 +2306,19 @@ public class CoreSystem : MonoBehaviour
 	
 	private void restauraGoodMiss ()
 	{
-		((Transform)transform.Find ("botonGood")).renderer.enabled = false;
-		((Transform)transform.Find ("botonMiss")).renderer.enabled = false; 
+		transform.Find ("botonGood").renderer.enabled = false;
+		transform.Find ("botonMiss").renderer.enabled = false; 
 
 
-		((Transform)((Transform)((Transform)transform.Find ("botonMiss")).transform.Find ("Luz1"))).GetComponent<Light>().enabled = false;
-		((Transform)((Transform)((Transform)transform.Find ("botonMiss")).transform.Find ("Luz2"))).GetComponent<Light>().enabled = false;
-		((Transform)((Transform)((Transform)transform.Find ("botonMiss")).transform.Find ("Luz3"))).GetComponent<Light>().enabled = false;
+		transform.Find ("botonMiss").transform.Find ("Luz1").GetComponent<Light>().enabled = false;
+		transform.Find ("botonMiss").transform.Find ("Luz2").GetComponent<Light>().enabled = false;
+		transform.Find ("botonMiss").transform.Find ("Luz3").GetComponent<Light>().enabled = false;
 		
-		((Transform)((Transform)((Transform)transform.Find("botonGood")).transform.Find("Luz1"))).GetComponent<Light>().enabled = false;	
-		((Transform)((Transform)((Transform)transform.Find("botonGood")).transform.Find("Luz2"))).GetComponent<Light>().enabled = false;	
-		((Transform)((Transform)((Transform)transform.Find("botonGood")).transform.Find("Luz3"))).GetComponent<Light>().enabled = false;	
+		transform.Find("botonGood").transform.Find("Luz1").GetComponent<Light>().enabled = false;	
+		transform.Find("botonGood").transform.Find("Luz2").GetComponent<Light>().enabled = false;	
+		transform.Find("botonGood").transform.Find("Luz3").GetComponent<Light>().enabled = false;	
 		
-		((Transform)transform.Find ("botonNada")).renderer.enabled = true;
+		transform.Find ("botonNada").renderer.enabled = true;
 		
 		
 	}
@@ -2327,29 +2327,29 @@ public class CoreSystem : MonoBehaviour
 	{
 		
 		if (gana) {
-			((Transform)transform.Find ("botonGood")).renderer.enabled = true;
-			((Transform)transform.Find ("botonMiss")).renderer.enabled = false; 
-			((Transform)transform.Find ("botonNada")).renderer.enabled = false;
+			transform.Find ("botonGood").renderer.enabled = true;
+			transform.Find ("botonMiss").renderer.enabled = false; 
+			transform.Find ("botonNada").renderer.enabled = false;
 			
-			((Transform)((Transform)((Transform)transform.Find ("botonMiss")).transform.Find ("Luz1"))).GetComponent<Light>().enabled = false;
-			((Transform)((Transform)((Transform)transform.Find ("botonMiss")).transform.Find ("Luz2"))).GetComponent<Light>().enabled = false;
-			((Transform)((Transform)((Transform)transform.Find ("botonMiss")).transform.Find ("Luz3"))).GetComponent<Light>().enabled = false;
+			transform.Find ("botonMiss").transform.Find ("Luz1").GetComponent<Light>().enabled = false;
+			transform.Find ("botonMiss").transform.Find ("Luz2").GetComponent<Light>().enabled = false;
+			transform.Find ("botonMiss").transform.Find ("Luz3").GetComponent<Light>().enabled = false;
 			
-			((Transform)((Transform)((Transform)transform.Find("botonGood")).transform.Find("Luz1"))).GetComponent<Light>().enabled = true;	
-			((Transform)((Transform)((Transform)transform.Find("botonGood")).transform.Find("Luz2"))).GetComponent<Light>().enabled = true;	
-			((Transform)((Transform)((Transform)transform.Find("botonGood")).transform.Find("Luz3"))).GetComponent<Light>().enabled = true;
+			transform.Find("botonGood").transform.Find("Luz1").GetComponent<Light>().enabled = true;	
+			transform.Find("botonGood").transform.Find("Luz2").GetComponent<Light>().enabled = true;	
+			transform.Find("botonGood").transform.Find("Luz3").GetComponent<Light>().enabled = true;
 		} else {
-			((Transform)transform.Find ("botonGood")).renderer.enabled = false;
-			((Transform)transform.Find ("botonMiss")).renderer.enabled = true; 
-			((Transform)transform.Find ("botonNada")).renderer.enabled = false;
+			transform.Find ("botonGood").renderer.enabled = false;
+			transform.Find ("botonMiss").renderer.enabled = true; 
+			transform.Find ("botonNada").renderer.enabled = false;
 			
-			((Transform)((Transform)((Transform)transform.Find("botonGood")).transform.Find("Luz1"))).GetComponent<Light>().enabled = false;	
-			((Transform)((Transform)((Transform)transform.Find("botonGood")).transform.Find("Luz2"))).GetComponent<Light>().enabled = false;	
-			((Transform)((Transform)((Transform)transform.Find("botonGood")).transform.Find("Luz3"))).GetComponent<Light>().enabled = false;
+			transform.Find("botonGood").transform.Find("Luz1").GetComponent<Light>().enabled = false;	
+			transform.Find("botonGood").transform.Find("Luz2").GetComponent<Light>().enabled = false;	
+			transform.Find("botonGood").transform.Find("Luz3").GetComponent<Light>().enabled = false;
 			
-			((Transform)((Transform)((Transform)transform.Find ("botonMiss")).transform.Find ("Luz1"))).GetComponent<Light>().enabled = true;
-			((Transform)((Transform)((Transform)transform.Find ("botonMiss")).transform.Find ("Luz2"))).GetComponent<Light>().enabled = true;
-			((Transform)((Transform)((Transform)transform.Find ("botonMiss")).transform.Find ("Luz3"))).GetComponent<Light>().enabled = true;
+			transform.Find ("botonMiss").transform.Find ("Luz1").GetComponent<Light>().enabled = true;
+			transform.Find ("botonMiss").transform.Find ("Luz2").GetComponent<Light>().enabled = true;
+			transform.Find ("botonMiss").transform.Find ("Luz3").GetComponent<Light>().enabled = true;
 		}
 	}
 	
@@ -2364,10 +2364,10 @@ public class CoreSystem : MonoBehaviour
 			staticVars.energia -= staticVars.restaVida;
 			if(staticVars.energia <= 1){
 				staticVars.energia = 1;
-				((Transform)transform.Find ("energia")).renderer.material.mainTexture = staticVars.texturasEnergia [1, staticVars.energia];
+				transform.Find ("energia").renderer.material.mainTexture = staticVars.texturasEnergia [1, staticVars.energia];
 				finCancion (false);
 			}
-			((Transform)transform.Find ("energia")).renderer.material.mainTexture = staticVars.texturasEnergia [1, staticVars.energia];
+			transform.Find ("energia").renderer.material.mainTexture = staticVars.texturasEnergia [1, staticVars.energia];
 			tocaSonidoMiss ();
 		} else {
 			staticVars.goodOrMiss = 1;
@@ -2382,7 +2382,7 @@ public class CoreSystem : MonoBehaviour
 			if (staticVars.energia > 29) {
 				staticVars.energia = 29;
 			} else {
-				((Transform)transform.Find ("energia")).renderer.material.mainTexture = staticVars.texturasEnergia [1, staticVars.energia];
+				transform.Find ("energia").renderer.material.mainTexture = staticVars.texturasEnergia [1, staticVars.energia];
 			}
 		}	
 		configuraGoodMiss (gana);
@@ -2402,14 +2402,14 @@ public class CoreSystem : MonoBehaviour
 		transform.Find("hudPause").transform.localPosition = new Vector3(staticVars.posPanelesXp,transform.Find("hudPause").transform.localPosition.y, transform.Find("hudPause").transform.localPosition.z);
 		transform.Find("hudPause").GetComponent<controlaselected>().ponerRojo("textoContinue");
 		transform.Find("hudPause").GetComponent<controlaselected>().activo = true;
-		((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().Pause ();
+		transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().Pause ();
 		staticVars.pauseGame = true;
 		
 	}
 	
 	public void sacaPause ()
 	{
-		((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().Play ();
+		transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().Play ();
 		staticVars.pauseGame = false;
 	}
 	
@@ -2417,10 +2417,10 @@ public class CoreSystem : MonoBehaviour
 	public void finCancionPorPause ()
 	{
 		for (int i = 0; i < 4; i++) {
-			((Transform)transform.Find ("guitarSpeaker0" + i)).GetComponent<Animation> ().Stop ();
+			transform.Find ("guitarSpeaker0" + i).GetComponent<Animation> ().Stop ();
 		}
 		seteaBotonesColor ();
-		((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().Stop ();
+		transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().Stop ();
 		mataNotas ();
 		// Quitting from pause counts as a retry and restarts the song from its snapshot.
 		staticVars.reintentos++;
@@ -2431,7 +2431,7 @@ public class CoreSystem : MonoBehaviour
 	{
 
 		for (int i = 0; i < 4; i++) {
-			((Transform)transform.Find ("guitarSpeaker0" + i)).GetComponent<Animation> ().Stop ();
+			transform.Find ("guitarSpeaker0" + i).GetComponent<Animation> ().Stop ();
 		}
 		seteaBotonesColor ();
 
@@ -2449,7 +2449,7 @@ public class CoreSystem : MonoBehaviour
 			labelBajista = "Lose";
 			labelSanta = "Lose";
 		
-			((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().Stop ();
+			transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().Stop ();
 			mataNotas ();
 			staticVars.reintentos++;
 			AudioClip soundNote112 = (AudioClip)Resources.Load ("sonidos/LOSE SOUND");
@@ -2472,7 +2472,7 @@ public class CoreSystem : MonoBehaviour
 			labelSanta = "Win";
 			
 			
-			((Transform)transform.Find ("SonidoCancionGuitarra")).GetComponent<AudioSource> ().Stop ();
+			transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().Stop ();
 			staticVars.finCancion = 2;
 			staticVars.conteoNotasTotales = staticVars.conteoNotasMiss + staticVars.conteoNotasApretadas;
 			// Accuracy is hits divided by hits plus misses, rounded to two decimals by formatting
@@ -2485,7 +2485,7 @@ public class CoreSystem : MonoBehaviour
 			print("el score "+staticVars.score+"  el maxCombo "+staticVars.maxStreak+"   la precision "+staticVars.acurracy.ToString()+"  notas buenas "+staticVars.conteoNotasApretadas+"  notas malas "+staticVars.conteoNotasMiss+" notas Totales "+staticVars.conteoNotasTotales);
 		}
 		
-		((Transform)transform.Find ("starReady")).renderer.material.mainTexture = staticVars.texturasStarReady [1, 1];
+		transform.Find ("starReady").renderer.material.mainTexture = staticVars.texturasStarReady [1, 1];
 		indexTexturaStarReady = 1;
 	}
 	
@@ -2498,11 +2498,11 @@ public class CoreSystem : MonoBehaviour
 
 	private void inicializaApretaNotas()
 	{
-		((Transform)transform.Find ("Nota " + 1)).GetComponent<ApretaNota> ().inicializar ();
-		((Transform)transform.Find ("Nota " + 5)).GetComponent<ApretaNota> ().inicializar ();
-		((Transform)transform.Find ("Nota " + 4)).GetComponent<ApretaNota> ().inicializar ();
-		((Transform)transform.Find ("Nota " + 3)).GetComponent<ApretaNota> ().inicializar ();
-		((Transform)transform.Find ("Nota " + 2)).GetComponent<ApretaNota> ().inicializar ();
+		transform.Find ("Nota " + 1).GetComponent<ApretaNota> ().inicializar ();
+		transform.Find ("Nota " + 5).GetComponent<ApretaNota> ().inicializar ();
+		transform.Find ("Nota " + 4).GetComponent<ApretaNota> ().inicializar ();
+		transform.Find ("Nota " + 3).GetComponent<ApretaNota> ().inicializar ();
+		transform.Find ("Nota " + 2).GetComponent<ApretaNota> ().inicializar ();
 
 	}
 

@@ -66,8 +66,8 @@ public class controlaquick : MonoBehaviour {
 		// The strip texture holds fifteen song rows, so one row is 1/15 ≈ 0.06666667 of its
 		// height. Stage 4 gives an offset of -3/15 = -0.2. The offset is written on the "Play"
 		// instance because only that instance animates the strip in Update.
-		transform.parent.Find("Play").GetComponent<controlaquick>().offset=0f-((float)0.06666667)*(staticMenu.currentStage-1);
-		transform.parent.Find("ncancion").transform.renderer.material.mainTextureOffset = new Vector2(0,0f-((float)0.06666667)*(staticMenu.currentStage-1));
+		transform.parent.Find("Play").GetComponent<controlaquick>().offset=0f-0.06666667f*(staticMenu.currentStage-1);
+		transform.parent.Find("ncancion").transform.renderer.material.mainTextureOffset = new Vector2(0,0f-0.06666667f*(staticMenu.currentStage-1));
 		calcular();
 	}
 	public void OnMouseDrag(){
@@ -84,7 +84,7 @@ public class controlaquick : MonoBehaviour {
 					}
 					GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu2") as AudioClip);	
 					transform.parent.Find("Play").GetComponent<controlaquick>().pasos=1;
-					transform.parent.Find("Play").GetComponent<controlaquick>().offset=0f-((float)0.06666667)*(staticMenu.currentStage-1);
+					transform.parent.Find("Play").GetComponent<controlaquick>().offset=0f-0.06666667f*(staticMenu.currentStage-1);
 					// Hide the old scores and medals now. calcular shows only the songs that have
 					// a saved score, so it would leave stale entries visible.
 					ocultar();
@@ -98,7 +98,7 @@ public class controlaquick : MonoBehaviour {
 					}
 					GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu2") as AudioClip);	
 					transform.parent.Find("Play").GetComponent<controlaquick>().pasos=1;
-					transform.parent.Find("Play").GetComponent<controlaquick>().offset=0f-((float)0.06666667)*(staticMenu.currentStage-1);
+					transform.parent.Find("Play").GetComponent<controlaquick>().offset=0f-0.06666667f*(staticMenu.currentStage-1);
 					ocultar();
 				}
 			break;

@@ -92,7 +92,7 @@ public class inicializadorGame : MonoBehaviour
 			// Enum.Parse throws if the stored text is not a KeyCode name, which aborts Start
 			// before the intro scene loads; defaults are saved with ToString() so they always
 			// parse back.
-			staticMenu.c1 = (KeyCode)((int)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("c1")));
+			staticMenu.c1 = (KeyCode)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("c1"));
 		}
 		else
 		{
@@ -101,7 +101,7 @@ public class inicializadorGame : MonoBehaviour
 		}
 		if (PlayerPrefs.HasKey("c2"))
 		{
-			staticMenu.c2 = (KeyCode)((int)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("c2")));
+			staticMenu.c2 = (KeyCode)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("c2"));
 		}
 		else
 		{
@@ -110,7 +110,7 @@ public class inicializadorGame : MonoBehaviour
 		}
 		if (PlayerPrefs.HasKey("c3"))
 		{
-			staticMenu.c3 = (KeyCode)((int)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("c3")));
+			staticMenu.c3 = (KeyCode)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("c3"));
 		}
 		else
 		{
@@ -119,7 +119,7 @@ public class inicializadorGame : MonoBehaviour
 		}
 		if (PlayerPrefs.HasKey("c4"))
 		{
-			staticMenu.c4 = (KeyCode)((int)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("c4")));
+			staticMenu.c4 = (KeyCode)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("c4"));
 		}
 		else
 		{
@@ -128,7 +128,7 @@ public class inicializadorGame : MonoBehaviour
 		}
 		if (PlayerPrefs.HasKey("c5"))
 		{
-			staticMenu.c5 = (KeyCode)((int)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("c5")));
+			staticMenu.c5 = (KeyCode)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("c5"));
 		}
 		else
 		{
@@ -137,7 +137,7 @@ public class inicializadorGame : MonoBehaviour
 		}
 		if (PlayerPrefs.HasKey("sp"))
 		{
-			staticMenu.sp = (KeyCode)((int)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("sp")));
+			staticMenu.sp = (KeyCode)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("sp"));
 		}
 		else
 		{
@@ -146,7 +146,7 @@ public class inicializadorGame : MonoBehaviour
 		}
 		if (PlayerPrefs.HasKey("rc1"))
 		{
-			staticMenu.rc1 = (KeyCode)((int)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("rc1")));
+			staticMenu.rc1 = (KeyCode)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("rc1"));
 		}
 		else
 		{
@@ -155,7 +155,7 @@ public class inicializadorGame : MonoBehaviour
 		}
 		if (PlayerPrefs.HasKey("rc2"))
 		{
-			staticMenu.rc2 = (KeyCode)((int)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("rc2")));
+			staticMenu.rc2 = (KeyCode)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("rc2"));
 		}
 		else
 		{
@@ -164,7 +164,7 @@ public class inicializadorGame : MonoBehaviour
 		}
 		if (PlayerPrefs.HasKey("rc3"))
 		{
-			staticMenu.rc3 = (KeyCode)((int)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("rc3")));
+			staticMenu.rc3 = (KeyCode)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("rc3"));
 		}
 		else
 		{
@@ -173,7 +173,7 @@ public class inicializadorGame : MonoBehaviour
 		}
 		if (PlayerPrefs.HasKey("rc4"))
 		{
-			staticMenu.rc4 = (KeyCode)((int)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("rc4")));
+			staticMenu.rc4 = (KeyCode)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("rc4"));
 		}
 		else
 		{
@@ -182,7 +182,7 @@ public class inicializadorGame : MonoBehaviour
 		}
 		if (PlayerPrefs.HasKey("rc5"))
 		{
-			staticMenu.rc5 = (KeyCode)((int)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("rc5")));
+			staticMenu.rc5 = (KeyCode)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("rc5"));
 		}
 		else
 		{
@@ -191,7 +191,7 @@ public class inicializadorGame : MonoBehaviour
 		}
 		if (PlayerPrefs.HasKey("rsp"))
 		{
-			staticMenu.rsp = (KeyCode)((int)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("rsp")));
+			staticMenu.rsp = (KeyCode)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("rsp"));
 		}
 		else
 		{
@@ -200,7 +200,7 @@ public class inicializadorGame : MonoBehaviour
 		}
 		if (PlayerPrefs.HasKey("renter"))
 		{
-			staticMenu.renter = (KeyCode)((int)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("renter")));
+			staticMenu.renter = (KeyCode)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("renter"));
 		}
 		else
 		{
@@ -209,7 +209,7 @@ public class inicializadorGame : MonoBehaviour
 		}
 		if (PlayerPrefs.HasKey("rpause"))
 		{
-			staticMenu.rpause = (KeyCode)((int)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("rpause")));
+			staticMenu.rpause = (KeyCode)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("rpause"));
 		}
 		else
 		{
