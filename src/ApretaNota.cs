@@ -22,7 +22,7 @@ public class ApretaNota : MonoBehaviour {
 	private KeyCode rageo;
 	private string rageoG;
 
-	private Light d;
+	private Light luz;
 
 	private bool tolerancia = false;
 
@@ -123,14 +123,14 @@ public class ApretaNota : MonoBehaviour {
 		index = 0;
 		bloqueo = false;
 		numFranja = 1;
-		stringAux = ((Object) this).ToString ();
+		stringAux = ToString ();
 		// The fret number is read from the sixth character of the component's ToString text, which
 		// starts with the GameObject name, so that character must be a digit 1 to 5. Renaming the
 		// object breaks the key mapping, and a non-digit gives a value that matches no case, so no
 		// key is assigned.
 		elIndex = (int)stringAux [5] - 48;
-		d = transform.Find ("Luz").GetComponent<Light> ();
-		d.enabled = false;
+		luz = transform.Find ("Luz").GetComponent<Light> ();
+		luz.enabled = false;
 		apareceFranja1 = false;
 		apareceFranja2 = false;
 		apareceFranja3 = false;
@@ -245,23 +245,23 @@ public class ApretaNota : MonoBehaviour {
 	/// 11 or more the last frame is drawn, the slot is freed and the counter goes back to 1.
 	/// </summary>
 	private void poneFranjaFrames(int franja, ref bool apareceFranja, ref int indexTextura) {
-		int num = elIndex;
+		int indexColor = elIndex;
 		float fps = 1 / Time.smoothDeltaTime;
 		if (GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().starPower) {
-			num = 6;
+			indexColor = 6;
 		}
 		transform.Find("franjaBase" + franja).transform.Find("Luz").GetComponent<Light>().enabled = true;
 		transform.Find("brillo" + franja*2).transform.Find("LuzD").GetComponent<Light>().enabled = true;
-		transform.Find ("franjaBase" + franja).renderer.material.mainTexture = staticVars.texturasFranjas [num, indexTextura];
-		transform.Find ("brillo" + franja*2).renderer.material.mainTexture = staticVars.texturasBrillos [num, indexTextura];
+		transform.Find ("franjaBase" + franja).renderer.material.mainTexture = staticVars.texturasFranjas [indexColor, indexTextura];
+		transform.Find ("brillo" + franja*2).renderer.material.mainTexture = staticVars.texturasBrillos [indexColor, indexTextura];
 		aumentaTextura (ref indexTextura, fps, false);
 		if (indexTextura >= 8) {
 			transform.Find("franjaBase" + franja).transform.Find("Luz").GetComponent<Light>().enabled = false;
 			transform.Find("brillo" + franja*2).transform.Find("LuzD").GetComponent<Light>().enabled = false;
 		}
 		if (indexTextura >= 11) {
-			transform.Find ("franjaBase" + franja).renderer.material.mainTexture = staticVars.texturasFranjas [num, 11];
-			transform.Find ("brillo" + franja*2).renderer.material.mainTexture = staticVars.texturasBrillos [num, 11];
+			transform.Find ("franjaBase" + franja).renderer.material.mainTexture = staticVars.texturasFranjas [indexColor, 11];
+			transform.Find ("brillo" + franja*2).renderer.material.mainTexture = staticVars.texturasBrillos [indexColor, 11];
 			apareceFranja = false;
 			indexTextura = 1;
 		}
@@ -271,17 +271,17 @@ public class ApretaNota : MonoBehaviour {
 	/// Same as poneFranjaFrames but for the particle sheet, which runs to frame 26 before the slot
 	/// is freed.
 	/// </summary>
-	private void poneParticulaFrames(int franja, ref bool apareceFranja, ref int indexTextura, ref Texture[,] textura) {
-		int num = elIndex;
+	private void poneParticulaFrames(int franja, ref bool apareceParticula, ref int indexTextura, ref Texture[,] textura) {
+		int indexColor = elIndex;
 		float fps = 1 / Time.smoothDeltaTime;
 		if (GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().starPower) {
-			num = 6;
+			indexColor = 6;
 		}
-		transform.Find ("particulas" + franja).renderer.material.mainTexture = textura [num, indexTextura];
+		transform.Find ("particulas" + franja).renderer.material.mainTexture = textura [indexColor, indexTextura];
 		aumentaTextura (ref indexTextura, fps, false);
 		if (indexTextura >= 26) {
-			transform.Find ("particulas" + franja).renderer.material.mainTexture = textura [num, 26];
-			apareceFranja = false;
+			transform.Find ("particulas" + franja).renderer.material.mainTexture = textura [indexColor, 26];
+			apareceParticula = false;
 			indexTextura = 1;
 		}
 	}
@@ -292,28 +292,28 @@ public class ApretaNota : MonoBehaviour {
 	/// and below that 4. At exactly 40 or exactly 20 the strict checks fail, so those rates fall
 	/// through to the step of 4. Example: at 30 fps an 11-frame flash ends in about 5 updates.
 	/// </summary>
-	private void aumentaTextura(ref int textura, float fps, bool resta) {
+	private void aumentaTextura(ref int indexTextura, float fps, bool resta) {
 		if (resta == false) {
 			// Callers must clamp or wrap the result, because a large step can go past the last
 			// frame of a sheet.
 			if (fps > 40) {
-				textura++;
+				indexTextura++;
 			} else if (fps < 40 && fps > 20) {
-				textura += 2;
+				indexTextura += 2;
 			} else if (fps < 20 && fps >= 10) {
-				textura += 3;
+				indexTextura += 3;
 			} else {
-				textura += 4;
+				indexTextura += 4;
 			}
 		} else {
 			if (fps > 40) {
-				textura--;
+				indexTextura--;
 			} else if (fps < 40 && fps > 20) {
-				textura -= 2;
+				indexTextura -= 2;
 			} else if (fps < 20 && fps >= 10) {
-				textura -= 3;
+				indexTextura -= 3;
 			} else {
-				textura -= 4;
+				indexTextura -= 4;
 			}
 		}
 	}
@@ -403,12 +403,12 @@ public class ApretaNota : MonoBehaviour {
 				transform.Find ("press1").renderer.enabled = true;
 				transform.Find ("press2").renderer.enabled = true;
 				Texture auxT = new Texture();
-				int e = elIndex;
+				int indexColor = elIndex;
 				if(GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().starPower == true){
-					e = 6;
+					indexColor = 6;
 				}
-				transform.Find("press1").renderer.material.mainTexture = staticVars.texturasPress[e,indexTexturaEfectoPress];
-				transform.Find("press2").renderer.material.mainTexture = staticVars.texturasPress[e,indexTexturaEfectoPress];
+				transform.Find("press1").renderer.material.mainTexture = staticVars.texturasPress[indexColor,indexTexturaEfectoPress];
+				transform.Find("press2").renderer.material.mainTexture = staticVars.texturasPress[indexColor,indexTexturaEfectoPress];
 
 				aumentaTextura(ref indexTexturaEfectoPress, fps, false);
 				// The press effect loops over frames 1 to 18 for as long as the key is held.
@@ -522,14 +522,14 @@ public class ApretaNota : MonoBehaviour {
 	/// with a held lower fret, this fret is excused from the miss.
 	/// </summary>
 	private void analisisMiss() {
-		int num = 0;
+		int ultimaNota = 0;
 		int i;
 		int posNoColision = 0;
 		if (staticVars.totalNotas > 0) {
-			num = staticVars.totalNotas - 1;
+			ultimaNota = staticVars.totalNotas - 1;
 			// Walks back from the newest note to the most recent null slot. With no null slot,
 			// posNoColision stays 0 and the check below does nothing.
-			for (i = num; i >= 0; i--) {
+			for (i = ultimaNota; i >= 0; i--) {
 				if(GameObject.Find("Guitarra").GetComponent<CoreSystem>().notas[i] == null){
 					posNoColision = (i + 1);
 					break;
@@ -796,59 +796,59 @@ public class ApretaNota : MonoBehaviour {
 			// indexStarPower catches up.
 			if (GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().indexStarPower == GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().indexStarPower2) {
 				int i;
-				int val = 0;
+				int indexNota = 0;
 				// Looks for the phrase start: a star note at i right after a normal note at i-1. i
 				// stops at 1, so a phrase starting at index 0 is never cleared.
 				for(i= (staticVars.totalNotas-1); i > 0; i--) {
 					if(GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notasMatrix [i, 3] == 1 && GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notasMatrix [i - 1, 3] == 0) {
-						val = i;
+						indexNota = i;
 						GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().indexStarPower2++;
 						break;
 					}
 				}
-				// largoStarArray gives how many notes the phrase has. That many rows from val on
+				// largoStarArray gives how many notes the phrase has. That many rows from indexNota on
 				// are checked, and only those still flagged as star notes are rebuilt.
 				int largo = (int)GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().largoStarArray [GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().indexStarPower];
-				if (val != 0) {
+				if (indexNota != 0) {
 					for (i = 1; i <= largo; i++) {
-						if (GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notasMatrix [val, 3] == 1) {
-							GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notasMatrix [val, 3] = 0;
-							if (GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [val] != null) {
-								bool ena = GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas[val].renderer.enabled;
-								int channelA = (int)GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notasMatrix [val, 1];
-								Vector3 scaleA = GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [val].transform.localScale;
-								Vector3 posiA = new Vector3 (GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [val].transform.localPosition.x, GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [val].transform.localPosition.y, GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [val].transform.localPosition.z);
+						if (GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notasMatrix [indexNota, 3] == 1) {
+							GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notasMatrix [indexNota, 3] = 0;
+							if (GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [indexNota] != null) {
+								bool visible = GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas[indexNota].renderer.enabled;
+								int channelA = (int)GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notasMatrix [indexNota, 1];
+								Vector3 scaleA = GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [indexNota].transform.localScale;
+								Vector3 posiA = new Vector3 (GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [indexNota].transform.localPosition.x, GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [indexNota].transform.localPosition.y, GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [indexNota].transform.localPosition.z);
 								// The prefab cannot be changed in place, so the note is destroyed
 								// and a new one is made from the normal (or star power) prefab.
 								// Scale, visibility, position and the flipped rotation are copied
 								// over, so the swap cannot be seen. Tap notes in rockstar mode use
 								// the notaT prefabs.
-								Destroy (GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [val]);
-								if (staticVars.rockstar == true && GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notasMatrix [val, 4] == 1) {
+								Destroy (GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [indexNota]);
+								if (staticVars.rockstar == true && GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notasMatrix [indexNota, 4] == 1) {
 									if (GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().starPower == false) {
-										GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [val] = Instantiate (Resources.Load ("notaT" + channelA), posiA, Quaternion.identity) as GameObject;
+										GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [indexNota] = Instantiate (Resources.Load ("notaT" + channelA), posiA, Quaternion.identity) as GameObject;
 									} else {
-										GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [val] = Instantiate (Resources.Load ("notaTS"), posiA, Quaternion.identity) as GameObject;
+										GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [indexNota] = Instantiate (Resources.Load ("notaTS"), posiA, Quaternion.identity) as GameObject;
 										// staticVars.cambiada records that this slot now holds a
 										// star power prefab.
-										staticVars.cambiada [val] = true;
+										staticVars.cambiada [indexNota] = true;
 									}
 								} else {
 									if (GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().starPower == false) {
-										GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [val] = Instantiate (Resources.Load ("nota" + channelA), posiA, Quaternion.identity) as GameObject;
+										GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [indexNota] = Instantiate (Resources.Load ("nota" + channelA), posiA, Quaternion.identity) as GameObject;
 									} else {
-										GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [val] = Instantiate (Resources.Load ("notaS"), posiA, Quaternion.identity) as GameObject;
-										staticVars.cambiada [val] = true;
+										GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [indexNota] = Instantiate (Resources.Load ("notaS"), posiA, Quaternion.identity) as GameObject;
+										staticVars.cambiada [indexNota] = true;
 									}
 								}
-								GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [val].transform.parent = GameObject.Find ("Guitarra").transform;
-								GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [val].transform.localScale = scaleA;
-								GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [val].renderer.enabled = ena;
-								GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [val].transform.localPosition = posiA;
-								GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [val].transform.rotation = Quaternion.Euler (180, 180, 0);
+								GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [indexNota].transform.parent = GameObject.Find ("Guitarra").transform;
+								GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [indexNota].transform.localScale = scaleA;
+								GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [indexNota].renderer.enabled = visible;
+								GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [indexNota].transform.localPosition = posiA;
+								GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().notas [indexNota].transform.rotation = Quaternion.Euler (180, 180, 0);
 							}
 						}
-						val++;
+						indexNota++;
 					}
 				}
 			}
@@ -921,7 +921,7 @@ public class ApretaNota : MonoBehaviour {
 					}
 				}
 			}
-			d.enabled = false;
+			luz.enabled = false;
 			tiempo = -1;
 		} else {
 			if(elIndex == 3){
@@ -949,7 +949,7 @@ public class ApretaNota : MonoBehaviour {
 	/// </summary>
 	private void continuaBasic() {
 		presionada = true;
-		d.enabled = true;
+		luz.enabled = true;
 		if (GameObject.Find ("Guitarra").GetComponent<CoreSystem> ().starPower == false) {
 			GameObject.Find("Nota "+elIndex).transform.Find("NotaBase"+elIndex + "on").renderer.enabled = true;
 			GameObject.Find("Nota "+elIndex).transform.Find("NotaBase"+elIndex + "off").renderer.enabled = false;
@@ -1021,7 +1021,7 @@ public class ApretaNota : MonoBehaviour {
 						GameObject.Find("Nota "+elIndex).transform.Find("NotaBase"+elIndex + "Xon").renderer.enabled = false;
 						GameObject.Find("Nota "+elIndex).transform.Find("NotaBase"+elIndex + "Xoff").renderer.enabled = true;
 					}
-					d.enabled = false;
+					luz.enabled = false;
 					tiempo = -1;
 					index = -1;
 				}
@@ -1070,7 +1070,7 @@ public class ApretaNota : MonoBehaviour {
 						GameObject.Find("Nota "+elIndex).transform.Find("NotaBase"+elIndex + "Xon").renderer.enabled = false;
 						GameObject.Find("Nota "+elIndex).transform.Find("NotaBase"+elIndex + "Xoff").renderer.enabled = true;
 					}
-					d.enabled = false;
+					luz.enabled = false;
 					tiempo = -1;
 					index = -1;
 					elDelay = false;
@@ -1100,7 +1100,7 @@ public class ApretaNota : MonoBehaviour {
 				GameObject.Find("Nota "+elIndex).transform.Find("NotaBase"+elIndex + "Xon").renderer.enabled = false;
 				GameObject.Find("Nota "+elIndex).transform.Find("NotaBase"+elIndex + "Xoff").renderer.enabled = true;
 			}
-			d.enabled = false;
+			luz.enabled = false;
 			tiempo= -1;
 			index = -1;
 			presionada = false;
@@ -1124,7 +1124,7 @@ public class ApretaNota : MonoBehaviour {
 		if (Input.GetKeyUp (Tecla) || staticMenu.getjoyUp(TeclaG)) {
 				staticVars.botonesSoltados[elIndex] = 1;
 				staticVars.botonesApretados[elIndex] = 0;
-				d.enabled = false;
+				luz.enabled = false;
 				presionada = false;
 				tolerancia = false;
 				apareceEfectoPress = false;
@@ -1185,7 +1185,7 @@ public class ApretaNota : MonoBehaviour {
 						GameObject.Find ("Nota " + elIndex).transform.Find ("NotaBase" + elIndex + "Xoff").renderer.enabled = false;
 					}
 					presionada = true;
-					d.enabled = true;
+					luz.enabled = true;
 					tolerancia = true;
 					// A tap note scores after 0.03 s through continuaRockstar, which may let the
 					// other chord frets register in the same time. bloqueo stops misses from
@@ -1352,33 +1352,30 @@ public class ApretaNota : MonoBehaviour {
 				GameObject.Find ("Guitarra").transform.Find ("scoreCombo").renderer.material.mainTexture = staticVars.texturasNumeros [1, 6];
 			}
 
-			string stringAux2 = staticVars.streak.ToString ();
-			len = stringAux2.Length;
+			len = staticVars.streak.ToString ().Length;
 			// Pads the streak to 3 digits, for example 7 becomes "007". A streak of 1000 or more
 			// is shown in full with no padding.
 			resto = 3 - len;
-			string texto = string.Empty;
+			string cerosStreak = string.Empty;
 			int i;
 			for (i = 0; i < resto; i++) {
-				texto += "0";
+				cerosStreak += "0";
 			}
-			GameObject.Find ("Guitarra").transform.Find ("scoreStreak").GetComponent<TextMesh> ().text = texto + staticVars.streak.ToString ();
+			GameObject.Find ("Guitarra").transform.Find ("scoreStreak").GetComponent<TextMesh> ().text = cerosStreak + staticVars.streak.ToString ();
 			staticVars.score += ((staticVars.combo * (100*staticVars.dificultad)));
 		} else if (tipo == "press") {
 			staticVars.score += ((staticVars.combo * (5*staticVars.dificultad)));
 			staticVars.enPress = true;
 		}
-		int aux = (int)staticVars.score;
-		string stringAux = aux.ToString ();
-		len = stringAux.Length;
+		len = ((int)staticVars.score).ToString ().Length;
 		// Pads the score to 8 digits, for example 12500 becomes "00012500".
 		resto = 8 - len;
-		string texto2 = string.Empty;
+		string cerosScore = string.Empty;
 		int j;
 		for (j = 0; j < resto; j++) {
-			texto2 += "0";
+			cerosScore += "0";
 		}
-		GameObject.Find ("Guitarra").transform.Find ("scoreTexto").GetComponent<TextMesh> ().text = texto2 + ((int)staticVars.score).ToString ();
+		GameObject.Find ("Guitarra").transform.Find ("scoreTexto").GetComponent<TextMesh> ().text = cerosScore + ((int)staticVars.score).ToString ();
 	}
 
 	private void missCombo() {
@@ -1410,10 +1407,10 @@ public class ApretaNota : MonoBehaviour {
 	}
 
 	private void tocaSonidoMiss() {
-		// Random.value can be 0, which makes aux 0, so staticVars.missS has to have a usable entry
+		// Random.value can be 0, which makes numSonido 0, so staticVars.missS has to have a usable entry
 		// at index 0 as well as at 1 to 5.
-		int aux = (int)Mathf.Ceil (Random.value * 5);
-		missS = staticVars.missS [aux];
+		int numSonido = (int)Mathf.Ceil (Random.value * 5);
+		missS = staticVars.missS [numSonido];
 		contenedorSonidoMiss.clip = missS;
 		contenedorSonidoMiss.PlayOneShot (missS);
 	}

@@ -7,9 +7,9 @@ using UnityEngine;
 public class ControlaBackground : MonoBehaviour {
 	
 	int index;
-	GameObject a;
-	GameObject b;
-	GameObject c;
+	GameObject cuarto1;
+	GameObject cuarto2;
+	GameObject cuarto3;
 
 	string folder;
 	int velocidad;
@@ -48,9 +48,9 @@ public class ControlaBackground : MonoBehaviour {
 		index=0;
 		// Starting angles 0, -90 and -180 space the three rooms evenly over the 270 degree cycle
 		// kept by girar.
-		agregarNuevoCuarto(ref a,0);
-		agregarNuevoCuarto(ref b,-90);
-		agregarNuevoCuarto(ref c,-180);
+		agregarNuevoCuarto(ref cuarto1,0);
+		agregarNuevoCuarto(ref cuarto2,-90);
+		agregarNuevoCuarto(ref cuarto3,-180);
 	}
 	
 	// Update is called once per frame
@@ -61,9 +61,9 @@ public class ControlaBackground : MonoBehaviour {
 			velocidad=10;
 			// Scales the step to a 60 fps frame count; at 30 fps delta is 2.
 			float delta=Time.smoothDeltaTime*60;
-			girar(ref a,delta);
-			girar(ref b,delta);
-			girar(ref c,delta);
+			girar(ref cuarto1,delta);
+			girar(ref cuarto2,delta);
+			girar(ref cuarto3,delta);
 		}
 
 

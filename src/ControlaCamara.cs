@@ -10,7 +10,7 @@ public class ControlaCamara : MonoBehaviour
 {
 	GameObject camara; 
 	int rand;
-	float index;
+	float framesReady;
 	bool play;
 	bool camaraPause = false;
 	Vector3[] posicion = new Vector3[30];
@@ -46,7 +46,7 @@ public class ControlaCamara : MonoBehaviour
 		ht = new Hashtable();
 		
 		rand=0;
-		index=0;
+		framesReady=0;
 		play=false;
 		camaraPause = false;
 		loaded = false;
@@ -55,7 +55,7 @@ public class ControlaCamara : MonoBehaviour
 		camaraFinal = false;
 		loaded=false;
 		numPaths = 7;
-		index = 0;
+		framesReady = 0;
 
 		//- - - - SETUP DEL STAGE
 		
@@ -473,26 +473,26 @@ public class ControlaCamara : MonoBehaviour
 		}
 		
 				
-		// index counts 60 fps frame-units since loading: fades the "ready" panels in over 0 to 21
+		// framesReady counts 60 fps frame-units since loading: fades the "ready" panels in over 0 to 21
 		// (alpha up to about 0.48), holds 0.5, and fades out from 131 to 146.
-		if(index <= 21)
+		if(framesReady <= 21)
 		{
-			transform.Find("ready1").transform.renderer.material.color = new Color(0,0,0,index*0.023f);
-			transform.Find("ready2").transform.renderer.material.color = new Color(0,0,0,index*0.023f);
+			transform.Find("ready1").transform.renderer.material.color = new Color(0,0,0,framesReady*0.023f);
+			transform.Find("ready2").transform.renderer.material.color = new Color(0,0,0,framesReady*0.023f);
 		}
-		else if(index >= 131)
+		else if(framesReady >= 131)
 		{
-			transform.Find("ready1").transform.renderer.material.color = new Color(0,0,0,(146-index)*0.023f);
-			transform.Find("ready2").transform.renderer.material.color = new Color(0,0,0,(146-index)*0.023f);
+			transform.Find("ready1").transform.renderer.material.color = new Color(0,0,0,(146-framesReady)*0.023f);
+			transform.Find("ready2").transform.renderer.material.color = new Color(0,0,0,(146-framesReady)*0.023f);
 		}
-		else if(index <= 131) //ready fijado
+		else if(framesReady <= 131) //ready fijado
 		{
 			transform.Find("ready1").transform.renderer.material.color = new Color(0,0,0,0.5f);
 			transform.Find("ready2").transform.renderer.material.color = new Color(0,0,0,0.5f);
 		}
 		
 		// The stage starts once, about 2.5 seconds after loading at 60 fps.
-		if(!play && index > 147)
+		if(!play && framesReady > 147)
 		{
 			play = true;		
 			GameObject.Find("Guitarra").GetComponent<CoreSystem>().empezarStage();
@@ -502,9 +502,9 @@ public class ControlaCamara : MonoBehaviour
 		
 		if (loaded)
 		{
-			index += Time.deltaTime*60;
+			framesReady += Time.deltaTime*60;
 		}
 		else
-			index = 0;
+			framesReady = 0;
 	}
 }

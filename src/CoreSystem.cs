@@ -283,11 +283,11 @@ public class CoreSystem : MonoBehaviour
 	
 	public void seteaLuces ()
 	{
-		string rellenoText = staticVars.score.ToString ();
-		if (rellenoText == "0") {
+		string textoScore = staticVars.score.ToString ();
+		if (textoScore == "0") {
 			transform.Find ("scoreTexto").GetComponent<TextMesh> ().text = "00000000";
 		} else {
-			int tamanoN = rellenoText.Length;
+			int tamanoN = textoScore.Length;
 			// Pads the score to 8 digits, for example 1234 becomes "00001234". A value longer than
 			// 8 digits is shown unpadded.
 			int dif = 8 - tamanoN;
@@ -295,21 +295,21 @@ public class CoreSystem : MonoBehaviour
 			for (int i = 0; i < dif; i++) {
 				prefijo += "0";
 			}
-			transform.Find ("scoreTexto").GetComponent<TextMesh> ().text = prefijo + rellenoText;
+			transform.Find ("scoreTexto").GetComponent<TextMesh> ().text = prefijo + textoScore;
 		}
 		
-		string rellenoS = staticVars.streak.ToString ();
-		if (rellenoS == "0") {
+		string textoStreak = staticVars.streak.ToString ();
+		if (textoStreak == "0") {
 			transform.Find ("scoreStreak").GetComponent<TextMesh> ().text = "000";
 		} else {
-			int tamanoNS = rellenoS.Length;
+			int tamanoNS = textoStreak.Length;
 			// Pads the streak to 3 digits, for example 7 becomes "007".
 			int dif = 3 - tamanoNS;
 			string prefijoS = string.Empty;
 			for (int i = 0; i < dif; i++) {
 				prefijoS += "0";
 			}
-			transform.Find ("scoreStreak").GetComponent<TextMesh> ().text = prefijoS + rellenoS;
+			transform.Find ("scoreStreak").GetComponent<TextMesh> ().text = prefijoS + textoStreak;
 		}
 		transform.Find ("scoreCombo").renderer.material.mainTexture = staticVars.texturasNumeros [1, staticVars.combo];
 		
@@ -409,8 +409,7 @@ public class CoreSystem : MonoBehaviour
 		
 		hash.Clear ();
 		q = Quaternion.Euler (endRotation, GameObject.Find ("Main Camera").transform.rotation.y, GameObject.Find ("Main Camera").transform.rotation.z);
-		Vector3 v = new Vector3(endRotation, 180f, 0f);
-		hash.Add ("rotation", v);
+		hash.Add ("rotation", new Vector3(endRotation, 180f, 0f));
 		hash.Add ("delay", 0f);
 		hash.Add ("time", 1.2f);
 		hash.Add ("name", "tweenCamaraRotate");
@@ -479,8 +478,8 @@ public class CoreSystem : MonoBehaviour
 				transform.Find ("hudScoreT").GetComponent<TextMesh> ().text = staticVars.score.ToString ();
 				transform.Find ("starReadyPanel").GetComponent<AudioSource>().Stop();
 				transform.Find ("starReadyPanel").GetComponent<AudioSource>().loop = false;
-				AudioClip soundNote112 = (AudioClip)Resources.Load ("sonidos/ruletaEND");
-				transform.Find ("starReadyPanel").GetComponent<AudioSource> ().PlayOneShot (soundNote112);
+				AudioClip sonidoFinRuleta = (AudioClip)Resources.Load ("sonidos/ruletaEND");
+				transform.Find ("starReadyPanel").GetComponent<AudioSource> ().PlayOneShot (sonidoFinRuleta);
 				tipoScore = 1;
 			}
 		}else if(tipoScore == 1){
@@ -488,8 +487,8 @@ public class CoreSystem : MonoBehaviour
 			transform.Find("hudScoreTa").GetComponent<TextMesh>().text = (staticVars.acurracy * 100).ToString()+"%";
 			transform.Find("hudScoreTmc").GetComponent<TextMesh>().text = "0";
 			transform.Find ("starReadyPanel").GetComponent<AudioSource>().loop = false;
-			AudioClip soundNote1123 = (AudioClip)Resources.Load ("sonidos/ruletaEND");
-			transform.Find ("starReadyPanel").GetComponent<AudioSource> ().PlayOneShot (soundNote1123);
+			AudioClip sonidoFinRuleta = (AudioClip)Resources.Load ("sonidos/ruletaEND");
+			transform.Find ("starReadyPanel").GetComponent<AudioSource> ().PlayOneShot (sonidoFinRuleta);
 		}else if(tipoScore == 2){
 			transform.Find("hudScoreTmc").GetComponent<TextMesh>().text = (double.Parse(transform.Find("hudScoreTmc").GetComponent<TextMesh>().text)+5).ToString();
 			
@@ -504,8 +503,8 @@ public class CoreSystem : MonoBehaviour
 				transform.Find("hudScoreTmc").GetComponent<TextMesh>().text = staticVars.maxStreak.ToString();
 				transform.Find ("starReadyPanel").GetComponent<AudioSource>().Stop();
 				transform.Find ("starReadyPanel").GetComponent<AudioSource>().loop = false;
-				AudioClip soundNote114 = (AudioClip)Resources.Load ("sonidos/ruletaEND");
-				transform.Find ("starReadyPanel").GetComponent<AudioSource> ().PlayOneShot (soundNote114);
+				AudioClip sonidoFinRuleta = (AudioClip)Resources.Load ("sonidos/ruletaEND");
+				transform.Find ("starReadyPanel").GetComponent<AudioSource> ().PlayOneShot (sonidoFinRuleta);
 				tipoScore = 3;
 			}
 		}else if(tipoScore == 3){
@@ -527,8 +526,8 @@ public class CoreSystem : MonoBehaviour
 				tipoScore = 5;
 				transform.Find ("starReadyPanel").GetComponent<AudioSource>().Stop();
 				transform.Find ("starReadyPanel").GetComponent<AudioSource>().loop = false;
-				AudioClip soundNote116 = (AudioClip)Resources.Load ("sonidos/ruletaEND");
-				transform.Find ("starReadyPanel").GetComponent<AudioSource> ().PlayOneShot (soundNote116);
+				AudioClip sonidoFinRuleta = (AudioClip)Resources.Load ("sonidos/ruletaEND");
+				transform.Find ("starReadyPanel").GetComponent<AudioSource> ().PlayOneShot (sonidoFinRuleta);
 			}
 		}else if(tipoScore == 5){
 			transform.Find("hudScoreTm").GetComponent<TextMesh>().text = (double.Parse(transform.Find("hudScoreTm").GetComponent<TextMesh>().text)+5).ToString();
@@ -545,8 +544,8 @@ public class CoreSystem : MonoBehaviour
 				tipoScore = 6;
 				transform.Find ("starReadyPanel").GetComponent<AudioSource>().Stop();
 				transform.Find ("starReadyPanel").GetComponent<AudioSource>().loop = false;
-				AudioClip soundNote118 = (AudioClip)Resources.Load ("sonidos/ruletaEND");
-				transform.Find ("starReadyPanel").GetComponent<AudioSource> ().PlayOneShot (soundNote118);
+				AudioClip sonidoFinRuleta = (AudioClip)Resources.Load ("sonidos/ruletaEND");
+				transform.Find ("starReadyPanel").GetComponent<AudioSource> ().PlayOneShot (sonidoFinRuleta);
 			}
 		}else if(tipoScore == 6){
 			Hashtable hash = new Hashtable ();
@@ -969,18 +968,16 @@ public class CoreSystem : MonoBehaviour
 			
 			int j = 0;
 			largoLineaZ = 0.944567f;
-			float d_x3 = 0.5f;
-			float r_y3 = 0.5f;
-			d_x3 = 0.944567f;
+			float largoTramo = 0.5f;
 			
 			
 
 			// Splits the length into whole 0.5 pieces. The remainder becomes the Y scale of the
 			// last segment. Example: r = 2.063 gives j = 4, and the last segment is scaled to
 			// about 0.063, so segments 0 to 4 exist.
-			while (r > r_y3) {
+			while (r > largoTramo) {
 				j++;
-				r -= r_y3;
+				r -= largoTramo;
 			}
 			
 			
@@ -990,14 +987,14 @@ public class CoreSystem : MonoBehaviour
 				
 				// Each extra segment sits one segment length (0.944567) further back than the one
 				// before it, measured from the head position minus the difficulty offset.
-				posLinea = new Vector3 (posX, posYlinea, (posZ - ((k) * d_x3)) - corrimientoLinea);
+				posLinea = new Vector3 (posX, posYlinea, (posZ - ((k) * largoLineaZ)) - corrimientoLinea);
 				lineas [i, k] = Instantiate (Resources.Load ("linea" + (int)notasMatrix [i, 1]), posLinea, Quaternion.identity) as GameObject;
 				lineas [i, k].transform.rotation = Quaternion.Euler (270f, 180f, 180f);
 				lineas [i, k].renderer.enabled = false;
 
 				
 				lineas [i, k].transform.parent = GameObject.Find ("Guitarra").transform;
-				lineas [i, k].transform.localPosition = new Vector3 (posX, posYlinea, posZ - (k * d_x3) - corrimientoLinea);
+				lineas [i, k].transform.localPosition = new Vector3 (posX, posYlinea, posZ - (k * largoLineaZ) - corrimientoLinea);
 
 
 			}
@@ -1082,8 +1079,8 @@ public class CoreSystem : MonoBehaviour
 					if (notasMatrix [primerJ, 3] == 1) {
 						notasMatrix [primerJ, 3] = 0;
 						if (notas [primerJ] != null) {
-							bool miVar = notas [primerJ].renderer.enabled;
-							int indS = (int)notasMatrix [primerJ, 1];
+							bool visible = notas [primerJ].renderer.enabled;
+							int numNota = (int)notasMatrix [primerJ, 1];
 							Vector3 posM = new Vector3 (notas [primerJ].transform.localPosition.x, notas [primerJ].transform.localPosition.y, notas [primerJ].transform.localPosition.z);
 							// The note object is swapped for the prefab that matches the
 							// star-power state. Its position and visibility are copied over, so
@@ -1092,19 +1089,19 @@ public class CoreSystem : MonoBehaviour
 
 							if (staticVars.rockstar == true && notasMatrix [primerJ, 4] == 1) {
 								if (starPower == false)
-									notas [primerJ] = Instantiate (Resources.Load ("notaT" + indS),posM, Quaternion.identity) as GameObject;
+									notas [primerJ] = Instantiate (Resources.Load ("notaT" + numNota),posM, Quaternion.identity) as GameObject;
 								else{
 									notas [primerJ] = Instantiate (Resources.Load ("notaTS"),posM, Quaternion.identity) as GameObject;
 									staticVars.cambiada[primerJ] = true;
 								}
 							} else if (starPower == false)
-								notas [primerJ] = Instantiate (Resources.Load ("nota" + indS), posM, Quaternion.identity) as GameObject;
+								notas [primerJ] = Instantiate (Resources.Load ("nota" + numNota), posM, Quaternion.identity) as GameObject;
 							else{
 								notas [primerJ] = Instantiate (Resources.Load ("notaS"), posM, Quaternion.identity) as GameObject;
 								staticVars.cambiada[primerJ] = true;
 							}
 
-							notas [primerJ].renderer.enabled = miVar;
+							notas [primerJ].renderer.enabled = visible;
 							notas [primerJ].transform.parent = GameObject.Find ("Guitarra").transform;
 							notas [primerJ].transform.localPosition = posM;
 							notas [primerJ].transform.rotation = Quaternion.Euler (180f, 180f, 0f);
@@ -1638,15 +1635,15 @@ public class CoreSystem : MonoBehaviour
 					if (notasMatrix [notasMuertas, 2] > 0) {
 						int k;
 						// Counts how many leading segment slots are already null.
-						int quedanLineas = 0;
+						int lineasDestruidas = 0;
 						for (k = 0; k <= staticVars.numLineas[notasMuertas]; k++) {
 							if (lineas [notasMuertas, k] != null) {
 								break;
 							}
-							quedanLineas++;
+							lineasDestruidas++;
 
 						}
-						if (quedanLineas == staticVars.numLineas[notasMuertas]) {
+						if (lineasDestruidas == staticVars.numLineas[notasMuertas]) {
 							if (starPower) {
 								terminaStarPower ();
 							}
@@ -1940,9 +1937,9 @@ public class CoreSystem : MonoBehaviour
 		if (starPower) {
 			if(staticVars.cambiada[i] == false){
 				staticVars.cambiada[i] = true;
-				bool miVar = notas [i].renderer.enabled;
-				int indS = (int)notasMatrix [i, 1];
-				int largaS = (int)notasMatrix [i, 3];
+				bool visible = notas [i].renderer.enabled;
+				int numNota = (int)notasMatrix [i, 1];
+				int esStar = (int)notasMatrix [i, 3];
 				int hammS = (int)notasMatrix [i, 4];
 				// Hammer variants apply only when `rockstar` is on. Otherwise column 4 is ignored.
 				if (staticVars.rockstar == false){
@@ -1952,20 +1949,20 @@ public class CoreSystem : MonoBehaviour
 				Vector3 posM = new Vector3 (notas [i].transform.localPosition.x, notas [i].transform.localPosition.y, notas [i].transform.localPosition.z);
 				Destroy(notas[i]);
 				if (hammS == 0) {
-					if (largaS == 0) {
+					if (esStar == 0) {
 						notas [i] = Instantiate (Resources.Load ("notaS"), posM, Quaternion.identity) as GameObject;
 					} else {
 						notas [i] = Instantiate (Resources.Load ("notaSs"), posM, Quaternion.identity) as GameObject;
 					}
 				} else {
-					if (largaS == 0) {
+					if (esStar == 0) {
 						notas [i] = Instantiate (Resources.Load ("notaTS"), posM, Quaternion.identity) as GameObject;
 					} else {
 						notas [i] = Instantiate (Resources.Load ("notaTSs"), posM, Quaternion.identity) as GameObject;
 					}
 				}
 				
-				notas [i].renderer.enabled = miVar;
+				notas [i].renderer.enabled = visible;
 				notas [i].transform.parent = GameObject.Find ("Guitarra").transform;
 				notas [i].transform.localPosition = posM;
 				notas [i].transform.rotation = Quaternion.Euler (180f, 180f, 0f);
@@ -1975,9 +1972,9 @@ public class CoreSystem : MonoBehaviour
 		} else {
 			if(staticVars.cambiada[i]){
 				staticVars.cambiada[i] = false;
-				bool miVar = notas [i].renderer.enabled;
-				int indS = (int)notasMatrix [i, 1];
-				int largaS = (int)notasMatrix [i, 3];
+				bool visible = notas [i].renderer.enabled;
+				int numNota = (int)notasMatrix [i, 1];
+				int esStar = (int)notasMatrix [i, 3];
 				int hammS = (int)notasMatrix [i, 4];
 				if (staticVars.rockstar == false){
 					hammS = 0;
@@ -1985,20 +1982,20 @@ public class CoreSystem : MonoBehaviour
 				Vector3 posM = new Vector3 (notas [i].transform.localPosition.x, notas [i].transform.localPosition.y, notas [i].transform.localPosition.z);
 				Destroy(notas[i]);
 				if (hammS == 0) {
-					if (largaS == 0) {
-						notas [i] = Instantiate (Resources.Load ("nota" + indS), posM, Quaternion.identity) as GameObject;
+					if (esStar == 0) {
+						notas [i] = Instantiate (Resources.Load ("nota" + numNota), posM, Quaternion.identity) as GameObject;
 					} else {
-						notas [i] = Instantiate (Resources.Load ("nota" + indS + "s"), posM,Quaternion.identity) as GameObject;
+						notas [i] = Instantiate (Resources.Load ("nota" + numNota + "s"), posM,Quaternion.identity) as GameObject;
 					}
 				} else {
-					if (largaS == 0) {
-						notas [i] = Instantiate (Resources.Load ("notaT" + indS), posM, Quaternion.identity) as GameObject;
+					if (esStar == 0) {
+						notas [i] = Instantiate (Resources.Load ("notaT" + numNota), posM, Quaternion.identity) as GameObject;
 					} else {
-						notas [i] = Instantiate (Resources.Load ("notaT" + indS + "s"), posM,Quaternion.identity) as GameObject;
+						notas [i] = Instantiate (Resources.Load ("notaT" + numNota + "s"), posM,Quaternion.identity) as GameObject;
 					}
 				}
 
-				notas [i].renderer.enabled = miVar;
+				notas [i].renderer.enabled = visible;
 				notas [i].transform.parent = GameObject.Find ("Guitarra").transform;
 				notas [i].transform.localPosition = posM;
 				notas [i].transform.rotation = Quaternion.Euler (180f, 180f, 0f);
@@ -2015,9 +2012,9 @@ public class CoreSystem : MonoBehaviour
 			// star-power colour.
 			if(staticVars.lineaCambiada[i,j] == false){
 				staticVars.lineaCambiada[i,j] = true;
-				bool miVar = lineas [i, j].renderer.enabled;
-				int indS = (int)notasMatrix [i, 1];
-				int largaS = (int)notasMatrix [i, 3];
+				bool visible = lineas [i, j].renderer.enabled;
+				int numNota = (int)notasMatrix [i, 1];
+				int esStar = (int)notasMatrix [i, 3];
 				int hammS = (int)notasMatrix [i, 4];
 				Vector3 scaleM = lineas[i,j].transform.localScale;
 
@@ -2038,14 +2035,14 @@ public class CoreSystem : MonoBehaviour
 		} else {
 			if(staticVars.lineaCambiada[i,j]){
 				staticVars.lineaCambiada[i,j] = false;
-				bool miVar = lineas [i, j].renderer.enabled;
-				int indS = (int)notasMatrix [i, 1];
-				int largaS = (int)notasMatrix [i, 3];
+				bool visible = lineas [i, j].renderer.enabled;
+				int numNota = (int)notasMatrix [i, 1];
+				int esStar = (int)notasMatrix [i, 3];
 				int hammS = (int)notasMatrix [i, 4];
 				Vector3 scaleM = lineas[i,j].transform.localScale;
 				Vector3 posM = new Vector3 (lineas [i, j].transform.localPosition.x, lineas [i, j].transform.localPosition.y, lineas [i, j].transform.localPosition.z);
 				Destroy(lineas[i,j]);
-				lineas [i, j] = Instantiate (Resources.Load ("linea" + indS ), posM,Quaternion.identity) as GameObject;
+				lineas [i, j] = Instantiate (Resources.Load ("linea" + numNota ), posM,Quaternion.identity) as GameObject;
 				lineas [i, j].transform.parent = GameObject.Find ("Guitarra").transform;
 				lineas [i, j].transform.rotation = Quaternion.Euler (270f, 180f, 180f);
 				lineas [i, j].transform.localScale = scaleM;
@@ -2143,7 +2140,7 @@ public class CoreSystem : MonoBehaviour
 		
 		// Frames per second from the smoothed frame time. `aumentaTextura` uses it to skip more
 		// texture frames when the frame rate is low.
-		float delta = 1f / Time.smoothDeltaTime;
+		float fps = 1f / Time.smoothDeltaTime;
 		
 		
 
@@ -2158,11 +2155,11 @@ public class CoreSystem : MonoBehaviour
 				if (lineas [i, j] != null) {
 					if (staticVars.lineaLuz [i, j] == true) {
 						
-						aumentaTextura (i, delta);
+						aumentaTextura (i, fps);
 						
 						break;
 					} else {
-						aumentaTextura (i, delta);
+						aumentaTextura (i, fps);
 					
 						if (staticVars.indexTextura [i] > 59) {
 						
@@ -2179,7 +2176,7 @@ public class CoreSystem : MonoBehaviour
 
 		
 		if (staticVars.indexTextura [i] >= 18 && staticVars.indexTextura [i] <= 46) {
-			aumentaTextura (i, delta);
+			aumentaTextura (i, fps);
 			if (staticVars.indexTextura [i] > 46) {
 				staticVars.indexTextura [i] = 46;
 			}
@@ -2235,12 +2232,12 @@ public class CoreSystem : MonoBehaviour
 				lineas [i, j].transform.localPosition = new Vector3 (lineas [i, j].transform.localPosition.x, lineas [i, j].transform.localPosition.y, r);
 				
 				if (staticVars.indexTextura[i] != 1 && staticVars.indexTextura[i] < 59) {
-					int indS = (int)notasMatrix[i,1];
+					int indexTextura = (int)notasMatrix[i,1];
 					if(starPower){
-						indS = 6;
+						indexTextura = 6;
 					}
 					lineas [i, j].renderer.enabled = true;
-					lineas [i, j].renderer.material.mainTexture = staticVars.texturasLineas [indS, staticVars.indexTextura [i]];
+					lineas [i, j].renderer.material.mainTexture = staticVars.texturasLineas [indexTextura, staticVars.indexTextura [i]];
 				}
 				
 				// A segment is destroyed once its world Z passes (1.4 + 0.9417) × 1.2 ≈ 2.81. When
@@ -2452,15 +2449,15 @@ public class CoreSystem : MonoBehaviour
 			transform.Find ("SonidoCancionGuitarra").GetComponent<AudioSource> ().Stop ();
 			mataNotas ();
 			staticVars.reintentos++;
-			AudioClip soundNote112 = (AudioClip)Resources.Load ("sonidos/LOSE SOUND");
-			GameObject.Find ("starReadyPanel").audio.PlayOneShot (soundNote112);
+			AudioClip sonidoDerrota = (AudioClip)Resources.Load ("sonidos/LOSE SOUND");
+			GameObject.Find ("starReadyPanel").audio.PlayOneShot (sonidoDerrota);
 			// After a loss, the try-again panel appears 3 s later.
 			Invoke ("llamaTryAgain", 3f);
 			
 		} else {
 
-			AudioClip soundNote112 = (AudioClip)Resources.Load ("sonidos/YOUROCK");
-			GameObject.Find ("starReadyPanel").audio.PlayOneShot (soundNote112);
+			AudioClip sonidoVictoria = (AudioClip)Resources.Load ("sonidos/YOUROCK");
+			GameObject.Find ("starReadyPanel").audio.PlayOneShot (sonidoVictoria);
 
 			GameObject.Find ("santafbx").GetComponent<Animation> ().Play ("Win");
 			GameObject.Find ("platillos solos3").GetComponent<Animation> ().Play ("AtoWin");
@@ -2479,8 +2476,7 @@ public class CoreSystem : MonoBehaviour
 			// and parsing. Example: 45 hits and 5 misses gives 0.9, which is 90. That is not above
 			// 90, so the medal is B.
 			staticVars.acurracy = (float)staticVars.conteoNotasApretadas / (float)staticVars.conteoNotasTotales;
-			String rounded = staticVars.acurracy.ToString("0.00");
-			staticVars.acurracy = float.Parse(rounded);
+			staticVars.acurracy = float.Parse(staticVars.acurracy.ToString("0.00"));
 			apareceHudScore();
 			print("el score "+staticVars.score+"  el maxCombo "+staticVars.maxStreak+"   la precision "+staticVars.acurracy.ToString()+"  notas buenas "+staticVars.conteoNotasApretadas+"  notas malas "+staticVars.conteoNotasMiss+" notas Totales "+staticVars.conteoNotasTotales);
 		}

@@ -7,12 +7,12 @@ using System.Collections;
 /// </summary>
 public class Ending : MonoBehaviour {
 
-	MovieTexture introTexture;
+	MovieTexture texturaEnding;
 
 	// Use this for initialization
 	void Start () {
-		introTexture = GameObject.Find("Ending").renderer.material.mainTexture as MovieTexture;
-		introTexture.Play ();
+		texturaEnding = GameObject.Find("Ending").renderer.material.mainTexture as MovieTexture;
+		texturaEnding.Play ();
 		GameObject.Find("Ending").GetComponent<AudioSource>().Play();
 		GameObject.Find("Ending").transform.renderer.enabled=true;
 		
@@ -25,10 +25,10 @@ public class Ending : MonoBehaviour {
 	
 		// When the first pass of the movie ends it restarts looping and shows the "Final" overlay;
 		// the audio track, not the movie, decides when the scene ends.
-		if(!introTexture.isPlaying)
+		if(!texturaEnding.isPlaying)
 		{
-			introTexture.Play ();
-			introTexture.loop=true;
+			texturaEnding.Play ();
+			texturaEnding.loop=true;
 			GameObject.Find("Final").transform.renderer.enabled=true;
 		}
 		// This can hold true on several frames before the level loads, so goMenu may be started
@@ -44,7 +44,7 @@ public class Ending : MonoBehaviour {
 		GameObject.Find("Ending").transform.GetComponent<AudioSource>().Stop();
 		GameObject.Find("Ending").transform.renderer.enabled=false;
 		GameObject.Find("Final").transform.renderer.enabled=false;
-		introTexture.Stop ();
+		texturaEnding.Stop ();
 		GameObject.Find("sr").transform.localPosition= new Vector3(0,0,25);
 		// The half-second wait lets the stopped media and hidden renderers take effect before the
 		// menu level replaces this scene.

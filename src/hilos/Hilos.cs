@@ -24,14 +24,14 @@ namespace hilos
 	        public hilosKarate(IEnumerator coroutine)
 	        {
 	            // A null coroutine makes the wrapper count as finished from the start.
-	            this.Hilos = coroutine;
+	            this.Corrutina = coroutine;
 	            Estado = hiloEstado.Corriendo;
 	        }
 		#endregion
 
 		#region properties
 			public hiloEstado Estado {get; private set;}
-		    private IEnumerator Hilos {get; set;}
+		    private IEnumerator Corrutina {get; set;}
 		#endregion
 
 		#region pública
@@ -48,12 +48,12 @@ namespace hilos
 	        /// <summary>
 	        /// Detiene el hilo.
 	        /// </summary>
-	        public void Stop() { if (this.IsCanceladaOrTerminada()) { return; } this.Hilos = null; this.Estado = hiloEstado.Terminada; }
+	        public void Stop() { if (this.IsCanceladaOrTerminada()) { return; } this.Corrutina = null; this.Estado = hiloEstado.Terminada; }
 	
 	        /// <summary>
 	        /// ¿Está cancelado o terminado?
 	        /// </summary>
-	        public bool IsCanceladaOrTerminada() { return this.Estado == hiloEstado.Cancelada || this.Estado == hiloEstado.Terminada || this.Hilos == null; }
+	        public bool IsCanceladaOrTerminada() { return this.Estado == hiloEstado.Cancelada || this.Estado == hiloEstado.Terminada || this.Corrutina == null; }
 	        
 	        /// <summary>
 	        /// Realice una sola de las actividades definidas en el hilo
@@ -66,7 +66,7 @@ namespace hilos
 	            // While paused, returning true keeps the coroutine alive without advancing the
 	            // inner one; Current is then null, so it waits one frame per call.
 	            if (this.Estado == hiloEstado.Pause) { return true; }
-	            return this.Hilos.MoveNext();
+	            return this.Corrutina.MoveNext();
 	        }
 	
 	        /// <summary>
@@ -80,7 +80,7 @@ namespace hilos
 	        /// http://msdn.microsoft.com/es-es/library/283b8367.aspx
 	        /// http://msdn.microsoft.com/es-es/library/system.collections.ienumerator.current.aspx
 	        /// </summary>
-	        public object Current { get { return (this.IsCanceladaOrTerminada() || this.Estado == hiloEstado.Pause) ? null : this.Hilos.Current; } }
+	        public object Current { get { return (this.IsCanceladaOrTerminada() || this.Estado == hiloEstado.Pause) ? null : this.Corrutina.Current; } }
 	    #endregion
     }
 
