@@ -70,9 +70,8 @@ public class MainMenuButton : MonoBehaviour
 	private void OnMouseEnter()
 	{
 		base.transform.parent.GetComponent<controlaselected>().ponerRojo(base.name);
-		// Always 1, so hovering plays sonidomenu1, while clicks play sonidomenu2.
-		int num = 1;
-		GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu" + num) as AudioClip);
+		// Hovering plays sonidomenu1, while clicks play sonidomenu2.
+		GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu1") as AudioClip);
 	}
 
 	public void OnMouseUp()

@@ -116,8 +116,7 @@ public class OptionsButtons : MonoBehaviour {
 
     void OnMouseEnter ()
     {
-        int random = 1;
-        GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu" + random) as AudioClip);
+        GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu1") as AudioClip);
 
         // The label rows (res, cal, post) are not darkened. Only the other controls turn black
         // under the cursor.

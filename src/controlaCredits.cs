@@ -32,8 +32,7 @@ public class controlaCredits : MonoBehaviour {
         print("aca 1");
         // Highlights by this object's own name, so the parent must know a label with that name.
         transform.parent.GetComponent<controlaselected>().ponerRojo(name);
-        int random = 1;
-        GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu" + random) as AudioClip);
+        GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu1") as AudioClip);
 
 
     }

@@ -25,8 +25,7 @@ public class controlaNewGame : MonoBehaviour {
 	}
 	void OnMouseEnter(){
 		transform.parent.GetComponent<controlaselected>().ponerRojo(name);
-		int t= 1;
-		GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu"+t) as AudioClip);
+		GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu1") as AudioClip);
 	}
 	public void OnMouseUp () {
 		switch(tipo){

@@ -176,8 +176,7 @@ public class controlaWorldMap: MonoBehaviour
 		// button always reacts. Update also calls this method to move the joystick selection.
 		if(indexMenu>=staticMenu.minStage && indexMenu<=staticMenu.maxStage || tipo=="volver"){
 			transform.parent.GetComponent<controlaselected>().ponerRojo(name);
-			int num=1;
-			GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu"+num) as AudioClip);
+			GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu1") as AudioClip);
 		}
 		
 	}

@@ -51,8 +51,7 @@ public class controlaquick : MonoBehaviour {
 			transform.parent.GetComponent<controlaselected>().ponerRojo("Play");
 			transform.renderer.enabled=true;
 		}
-		int asda= 1;
-		GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu"+ asda) as AudioClip);	
+		GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu1") as AudioClip);	
 	}
 	void OnMouseExit(){
 		// Only the arrows hide their highlight on exit. Volver and Play keep the red marker

@@ -149,13 +149,12 @@ public class definekeysbuttons : MonoBehaviour
 			
 	/// <summary>
 	/// Shared highlight step for mouse hover and stick moves. It marks this entry by its GameObject
-	/// name and plays "sonidos/sonidomenu1" (valor = 1).
+	/// name and plays "sonidos/sonidomenu1".
 	/// </summary>
 	void menter(){
 		transform.parent.GetComponent<controlaselected>().ponerRojo(name);
-		int valor=1;
 
-		GameObject.Find ("CamaraMenu").GetComponent<AudioSource> ().PlayOneShot (Resources.Load ("sonidos/sonidomenu" + valor) as AudioClip);
+		GameObject.Find ("CamaraMenu").GetComponent<AudioSource> ().PlayOneShot (Resources.Load ("sonidos/sonidomenu1") as AudioClip);
 	}
 
 	/// <summary>

@@ -35,9 +35,8 @@ public class selectDificultad : MonoBehaviour {
 		
 	void OnMouseEnter () {
 		transform.parent.GetComponent<controlaselected>().ponerRojo(this.name);
-		int num =1;
 		// sonidomenu1 is the hover sound; sonidomenu2 is used when choosing.
-		GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu"+num) as AudioClip);
+		GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu1") as AudioClip);
 	}
 	
 	public void OnMouseUp () {

@@ -39,8 +39,7 @@ public class selectModo : MonoBehaviour {
 		
 	void OnMouseEnter () {
 		transform.parent.GetComponent<controlaselected>().ponerRojo(this.name);
-		int num =1;
-		GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu"+num) as AudioClip);
+		GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu1") as AudioClip);
 	}
 	
 	/// <summary>

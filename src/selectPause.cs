@@ -29,9 +29,7 @@ public class selectPause : MonoBehaviour {
 	void OnMouseEnter() {
 		transform.parent.GetComponent<controlaselected>().ponerRojo(this.name);
 		
-		int p=1;
-		// p is always 1, so this always plays sonidomenu1.
-		GameObject.Find("starReadyPanel").GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("sonidos/sonidomenu"+p));
+		GameObject.Find("starReadyPanel").GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("sonidos/sonidomenu1"));
 		
 	}
 	

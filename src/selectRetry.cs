@@ -29,8 +29,7 @@ public class selectRetry : MonoBehaviour {
 		
 		
 		transform.parent.GetComponent<controlaselected>().ponerRojo(this.name);
-		int p=1;
-		GameObject.Find("starReadyPanel").GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("sonidos/sonidomenu"+p));
+		GameObject.Find("starReadyPanel").GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("sonidos/sonidomenu1"));
 		
 	}
 	
