@@ -197,11 +197,11 @@ public class OptionsButtons : MonoBehaviour {
         
     }
 
-    void mouseup (string kkk)
+    void mouseup (string tipoBoton)
     {
         
 
-        switch (kkk)
+        switch (tipoBoton)
         {
 
             // Post level steps through off, low and high. The "low" check comes before the "high"

@@ -186,7 +186,7 @@ public class controlaWorldMap: MonoBehaviour
 	public void  OnMouseUp (){
 		// This runs on every click, including clicks on locked stages and the back button.
 		staticMenu.currentCancion=1;
-		bool random=false;
+		bool accionado=false;
 		// Each stage case runs only when maxStage has reached that stage's number, so clicking a
 		// locked stage does nothing. The numCancion values step by 3 for each stage: 1, 4, 7, 10,
 		// 13.
@@ -201,7 +201,7 @@ public class controlaWorldMap: MonoBehaviour
 					staticMenu.currentStage=1;
 					staticMenu.Loaded=staticMenu.currentStage;
 					StartCoroutine(startLevel("Stage1"));
-					random=true;
+					accionado=true;
 				}
 				break;
 			case "s2":
@@ -212,7 +212,7 @@ public class controlaWorldMap: MonoBehaviour
 					staticMenu.currentStage=2;
 					staticMenu.Loaded=staticMenu.currentStage;
 					StartCoroutine(startLevel("Stage2"));
-					random=true;
+					accionado=true;
 				}
 				break;
 			case "s3":
@@ -223,7 +223,7 @@ public class controlaWorldMap: MonoBehaviour
 					staticMenu.currentStage=3;
 					staticMenu.Loaded=staticMenu.currentStage;
 					StartCoroutine(startLevel("Stage3"));
-					random=true;
+					accionado=true;
 				}
 				break;
 			case "s4":
@@ -234,7 +234,7 @@ public class controlaWorldMap: MonoBehaviour
 					staticMenu.currentStage=4;
 					staticMenu.Loaded=staticMenu.currentStage;
 					StartCoroutine(startLevel("Stage4"));
-					random=true;
+					accionado=true;
 				}
 				break;
 			case "s5":
@@ -245,7 +245,7 @@ public class controlaWorldMap: MonoBehaviour
 					staticMenu.currentStage=5;
 					staticMenu.Loaded=staticMenu.currentStage;
 					StartCoroutine(startLevel("Stage5"));
-					random=true;
+					accionado=true;
 				}
 				break;
 			case "volver":
@@ -266,7 +266,7 @@ public class controlaWorldMap: MonoBehaviour
 					cMain.GetComponent<controlaselected>().activo=true;
 					GameObject.Find("cameradummy").GetComponent<Animation>().PlayQueued("select3ToMain");
 					staticMenu.ir="normal";
-					random=true;
+					accionado=true;
 				}else{
 					cMode.transform.localPosition=new Vector3(cMode.transform.localPosition.x,0f,10f);
 					cMap.transform.localPosition=new Vector3(cMap.transform.localPosition.x,0f,-10f);
@@ -279,14 +279,14 @@ public class controlaWorldMap: MonoBehaviour
 					cMode.GetComponent<controlaselected>().activo=true;
 					GameObject.Find("cameradummy").GetComponent<Animation>().PlayQueued("select3ToSelect2");
 					staticMenu.ir="normal";
-					random=true;
+					accionado=true;
 				}
 				break;
 		}
-		// random is set only when a branch actually acted. In that case the tip index cycles
+		// accionado is set only when a branch actually acted. In that case the tip index cycles
 		// through 1, 2, 3 (for example 3 becomes 4 and wraps to 1), the loading tip is refreshed,
 		// the confirm sound plays, and this group is deactivated so it stops reading input.
-		if(random){
+		if(accionado){
 			staticMenu.tip++;
 			if(staticMenu.tip>3){
 				staticMenu.tip=1;

@@ -26,10 +26,10 @@ UnityEngine.Vector3[] posicion= new Vector3[26];
 	{
 		for (int i=0;i<posicion.Length;i++)
 		{
-			int x=i;
+			int numPrefab=i;
 			// Maps i 0..25 onto prefab numbers fall1..fall13 twice.
-			if (i>12)x-=13;
-			GameObject gift= Instantiate(Resources.Load("fall/fall"+(x+1).ToString()),posicion[i],Quaternion.identity) as GameObject;
+			if (i>12)numPrefab-=13;
+			GameObject gift= Instantiate(Resources.Load("fall/fall"+(numPrefab+1).ToString()),posicion[i],Quaternion.identity) as GameObject;
 			// Parented to "Fondo" so the gifts move with the background; this fails if no object
 			// has that name.
 			gift.transform.parent=GameObject.Find("Fondo").transform;

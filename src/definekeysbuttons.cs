@@ -7,7 +7,7 @@ public class definekeysbuttons : MonoBehaviour
 	public string tipo;
 	private GameObject cOptions;
 	private GameObject cDefine;
-	private bool weaencima;
+	private bool esperandoTecla;
 
 	public string control="teclado";
 
@@ -331,12 +331,12 @@ public class definekeysbuttons : MonoBehaviour
 
 		default: 
 			// Shows the prompt at z -8 and centres it on world x 0, keeping its height and depth.
-			// weaencima marks this entry, and no other, as the one taking the next input.
+			// esperandoTecla marks this entry, and no other, as the one taking the next input.
 			// esperaInput blocks stick navigation while the wait lasts.
 			sueltaEsperas ();
 			transform.parent.Find ("presionatecla").transform.localPosition = new Vector3 (0f, 0f, -8f);
 			transform.parent.Find ("presionatecla").transform.position = new Vector3 (0f, transform.parent.Find ("presionatecla").transform.position.y, transform.parent.Find ("presionatecla").transform.position.z);
-			weaencima = true;
+			esperandoTecla = true;
 			staticMenu.esperaInput = true;
 
 			break;
@@ -469,7 +469,7 @@ public class definekeysbuttons : MonoBehaviour
 				}
 				
 			}
-		} else if (weaencima == true && control!="teclado" && staticMenu.apretada==false) {
+		} else if (esperandoTecla == true && control!="teclado" && staticMenu.apretada==false) {
 			//decidir de qué joystick es
 			KeyCode njoystick;
 			string btnjoystick;
@@ -835,9 +835,9 @@ public class definekeysbuttons : MonoBehaviour
 	void OnGUI()
 	{
 		// Keyboard capture runs through OnGUI because Event.current carries the KeyCode of the key
-		// just pressed. Any key event is taken while weaencima is true, and the first one ends the
-		// wait, because seteaTeclado clears weaencima.
-		if (weaencima && Event.current.isKey && control=="teclado" && staticMenu.apretada==false) {
+		// just pressed. Any key event is taken while esperandoTecla is true, and the first one ends the
+		// wait, because seteaTeclado clears esperandoTecla.
+		if (esperandoTecla && Event.current.isKey && control=="teclado" && staticMenu.apretada==false) {
 			GetComponent<TextMesh> ().text = Event.current.keyCode.ToString ();
 			transform.parent.Find ("presionatecla").transform.localPosition = new Vector3 (0f, 0f, -20f);
 			seteaTeclado (Event.current.keyCode);
@@ -849,7 +849,7 @@ public class definekeysbuttons : MonoBehaviour
 	/// </summary>
 	void sueltaEsperas(){
 		foreach (Transform entrada in transform.parent) {
-			if (entrada.GetComponent<definekeysbuttons> () != null) entrada.GetComponent<definekeysbuttons> ().weaencima = false;
+			if (entrada.GetComponent<definekeysbuttons> () != null) entrada.GetComponent<definekeysbuttons> ().esperandoTecla = false;
 		}
 	}
 
@@ -862,7 +862,7 @@ public class definekeysbuttons : MonoBehaviour
 
 		GameObject.Find ("CamaraMenu").GetComponent<AudioSource> ().PlayOneShot ((AudioClip)Resources.Load ("sonidos/sonidomenu2"));
 		
-		weaencima = false;
+		esperandoTecla = false;
 
 		switch (tipo) {
 		case "c1":
@@ -949,7 +949,7 @@ public class definekeysbuttons : MonoBehaviour
 	void seteaTeclado(KeyCode key){
 
 
-		weaencima = false;
+		esperandoTecla = false;
 		GameObject.Find ("CamaraMenu").GetComponent<AudioSource> ().PlayOneShot ((AudioClip)Resources.Load ("sonidos/sonidomenu2"));
 		switch (tipo) {
 		case "c1":

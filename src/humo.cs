@@ -27,10 +27,10 @@ public class humo : MonoBehaviour {
 			
 				if (!GameObject.Find("dr"+this.name).GetComponent<Animation>().isPlaying) {
 					GameObject.Find("dr"+this.name).GetComponent<Animation>().Play("idle");
-					// Random.Range with ints excludes the upper bound, so p is 1 to 7.
-					int p=Random.Range(1,8);
-				GameObject.Find("dr"+this.name).transform.Find("Dummy001").transform.Find("Dummy002").transform.Find("regalocubo").transform.renderer.material.mainTexture=Resources.Load("REGALOSTEXTURAS/cubo"+p.ToString()) as Texture;
-				GameObject.Find("dr"+this.name).transform.Find("Dummy001").transform.Find("Dummy002").transform.Find("regalocubo").transform.Find("rosacubo").transform.renderer.material.mainTexture=Resources.Load("REGALOSTEXTURAS/cubo"+p.ToString()) as Texture;
+					// Random.Range with ints excludes the upper bound, so numCubo is 1 to 7.
+					int numCubo=Random.Range(1,8);
+				GameObject.Find("dr"+this.name).transform.Find("Dummy001").transform.Find("Dummy002").transform.Find("regalocubo").transform.renderer.material.mainTexture=Resources.Load("REGALOSTEXTURAS/cubo"+numCubo.ToString()) as Texture;
+				GameObject.Find("dr"+this.name).transform.Find("Dummy001").transform.Find("Dummy002").transform.Find("regalocubo").transform.Find("rosacubo").transform.renderer.material.mainTexture=Resources.Load("REGALOSTEXTURAS/cubo"+numCubo.ToString()) as Texture;
 				GameObject.Find("dr"+this.name).transform.Find("Dummy001").transform.Find("Dummy002").transform.Find("regalocubo").transform.renderer.enabled=true;
 				GameObject.Find("dr"+this.name).transform.Find("Dummy001").transform.Find("Dummy002").transform.Find("regalocubo").transform.Find("rosacubo").transform.renderer.enabled=true;
 				}

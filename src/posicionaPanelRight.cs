@@ -9,14 +9,14 @@ public class posicionaPanelRight : MonoBehaviour {
 		//21/9= 2.33333
 		float aspectRatio = ((float)Screen.width)/(float)Screen.height;
 		
-		float xIni = 20.072288338690268223577414044113f;
-		float xFin = -1003.6f;
+		float aspectB = 20.072288338690268223577414044113f;
+		float xB = -1003.6f;
 		
-		float aspectRatioA = 5.0f/4.0f; //1.25
-		float aspectRatioB = -125.0f/2.0f;
+		float aspectA = 5.0f/4.0f; //1.25
+		float xA = -125.0f/2.0f;
 		
 		// Same line as posicionaPanelLeft; the result is negated to mirror the panel to the right.
-		float x = (  aspectRatioB - xFin) / (aspectRatioA- xIni) * (aspectRatio - xIni) + xFin;		
+		float x = (  xA - xB) / (aspectA- aspectB) * (aspectRatio - aspectB) + xB;		
 		
 		
 		transform.localPosition = new Vector3(-x,transform.localPosition.y, transform.localPosition.z);

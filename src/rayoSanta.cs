@@ -10,11 +10,11 @@ public class rayoSanta : MonoBehaviour {
 	/// Staggered start counts offset the loops from each other; the ray starts at 200, so it only
 	/// animates if staticMenu.rayo is longer than that.
 	/// </summary>
-	private float index1 = 200;
-	private float index2 = 193;
-	private float index3 = 190;
+	private float indexRayo = 200;
+	private float indexGuitarra = 193;
+	private float indexBrillo = 190;
 	
-	private float index4 = 60;
+	private float indexMano = 60;
 	
 
 	
@@ -23,59 +23,59 @@ public class rayoSanta : MonoBehaviour {
 	}
 	
 	void Update () {
-		index1 += Time.smoothDeltaTime * 60;
-	  	index2 += Time.smoothDeltaTime * 60;
-		index3 += Time.smoothDeltaTime * 60;
+		indexRayo += Time.smoothDeltaTime * 60;
+	  	indexGuitarra += Time.smoothDeltaTime * 60;
+		indexBrillo += Time.smoothDeltaTime * 60;
 		
-		index4 += Time.smoothDeltaTime * 60;
+		indexMano += Time.smoothDeltaTime * 60;
 		
-		if(index4 < staticMenu.mano.Length){			
-			transform.Find("mano").transform.renderer.material.mainTexture = staticMenu.mano[(int)index4];			
+		if(indexMano < staticMenu.mano.Length){			
+			transform.Find("mano").transform.renderer.material.mainTexture = staticMenu.mano[(int)indexMano];			
 		}else{
 			transform.Find("mano").transform.renderer.material.mainTexture = staticMenu.mano[staticMenu.mano.Length -1];
 			
 		}
  	   
  	   
-		 if(index1 < staticMenu.rayo.Length){
+		 if(indexRayo < staticMenu.rayo.Length){
 		 		
 		 		// Light range shrinks by 30 per frame step; at index 20 it is 370, and past about
 		 		// 32 it goes negative.
-		 		GameObject.Find("LUZ AUMENTAR").GetComponent<Light>().range = 970-index1*30;
-		 		GameObject.Find("LUZ AUMENTAR2").GetComponent<Light>().range = 970-index1*30;
-		 	 	transform.Find("rayo").transform.renderer.material.mainTexture = staticMenu.rayo[(int)index1];
+		 		GameObject.Find("LUZ AUMENTAR").GetComponent<Light>().range = 970-indexRayo*30;
+		 		GameObject.Find("LUZ AUMENTAR2").GetComponent<Light>().range = 970-indexRayo*30;
+		 	 	transform.Find("rayo").transform.renderer.material.mainTexture = staticMenu.rayo[(int)indexRayo];
 		 }else{
 		   		transform.Find("rayo").transform.renderer.material.mainTexture = staticMenu.rayo[staticMenu.rayo.Length -1];
 		 
 		  }
 		   
 		    	
-		    if(index2 < staticMenu.guitarra.Length){
-		 	 	transform.Find("guitarra").transform.renderer.material.mainTexture = staticMenu.guitarra[(int)index2];
+		    if(indexGuitarra < staticMenu.guitarra.Length){
+		 	 	transform.Find("guitarra").transform.renderer.material.mainTexture = staticMenu.guitarra[(int)indexGuitarra];
 		 }else{
 		   transform.Find("guitarra").transform.renderer.material.mainTexture = staticMenu.guitarra[staticMenu.guitarra.Length -1];  
 			  
 		  }
 		   
-		     if(index3 < staticMenu.brillo.Length){
-		 	 	transform.Find("brillo").transform.renderer.material.mainTexture = staticMenu.brillo[(int)index3];
+		     if(indexBrillo < staticMenu.brillo.Length){
+		 	 	transform.Find("brillo").transform.renderer.material.mainTexture = staticMenu.brillo[(int)indexBrillo];
 		 }else{
 		   transform.Find("brillo").transform.renderer.material.mainTexture = staticMenu.brillo[staticMenu.brillo.Length -1];  
 			  
 		  }
 		   // Resets run after the texture lookups, so a counter may overshoot its reset limit for
 		   // one frame; the held last frame covers that.
-		   if(index4 > 90){
-		 	 index4 = 0;
+		   if(indexMano > 90){
+		 	 indexMano = 0;
 		}
-		   if(index3 > 300){
-		 	 index3 = 0;
+		   if(indexBrillo > 300){
+		 	 indexBrillo = 0;
 		}
-		    if(index2 > 300){
-		 	 index2 = 0;
+		    if(indexGuitarra > 300){
+		 	 indexGuitarra = 0;
 		}
-		    if(index1 > 300){
-		 	 index1 = 0;
+		    if(indexRayo > 300){
+		 	 indexRayo = 0;
 		}
 	}
 }

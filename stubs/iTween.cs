@@ -43,8 +43,8 @@ namespace UnityEngine
 			t.duration = t.Number("time", 1);
 			t.delay = t.Number("delay", 0);
 			t.ease = EaseType.easeOutExpo;
-			if (t.args.TryGetValue("easetype", out object e2))
-				t.ease = e2 is EaseType et ? et : (EaseType)Enum.Parse(typeof(EaseType), e2.ToString());
+			if (t.args.TryGetValue("easetype", out object easeValue))
+				t.ease = easeValue is EaseType et ? et : (EaseType)Enum.Parse(typeof(EaseType), easeValue.ToString());
 			t.hasTarget = t.args.TryGetValue(valueKey, out object value);
 			if (t.hasTarget) t.to = (Vector3)value;
 			t.tweenName = t.args.TryGetValue("name", out object n) ? n.ToString() : null;

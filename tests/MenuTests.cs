@@ -1,4 +1,4 @@
-// Jobs 3 to 15 and 21, 22: the main menu level, driven by the typed commands a player uses.
+// The main menu level, driven by the typed commands a player uses.
 using System.Linq;
 using UnityEngine;
 using Xunit;

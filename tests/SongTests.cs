@@ -1,4 +1,4 @@
-// Jobs 16 to 19 (with 22): songs played from the menus to their saved scores, and the rules the
+// Songs played from the menus to their saved scores, and the rules the
 // song rests on: the hit zone, hold notes, star phrases, medals and the charts.
 using System;
 using UnityEngine;

@@ -1,5 +1,4 @@
-// Jobs 1 and 2: start-up settings, the intro; the ending (job 20) and the coroutine wrapper
-// hilosKarate (job 23).
+// Start-up settings, the intro, the ending and the coroutine wrapper hilosKarate.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
