@@ -1205,7 +1205,7 @@ public class CoreSystem : MonoBehaviour
 		// `compruebaStarPowerLineas` swap objects back to normal prefabs on their next call.
 		staticVars.enStarPower = false;
 		GameObject.Find ("santafbx").GetComponent<Animation> ().Play ("DtoA");
-		((ParticleRenderer)GameObject.Find ("particulasSanta").GetComponent<ParticleRenderer> ()).enabled = false;
+		GameObject.Find ("particulasSanta").GetComponent<ParticleRenderer> ().enabled = false;
 		labelSanta = "LoopA";
 		print ("termino el starPower");
 	}
@@ -1250,7 +1250,7 @@ public class CoreSystem : MonoBehaviour
 		case 2:
 		case 5:
 			GameObject.Find ("Particle System").GetComponent<ParticleEmitter> ().enabled = false;
-			((ParticleRenderer)GameObject.Find ("Particle System").GetComponent<ParticleRenderer> ()).enabled = false;
+			GameObject.Find ("Particle System").GetComponent<ParticleRenderer> ().enabled = false;
 			break;
 		}
 		
@@ -1695,7 +1695,7 @@ public class CoreSystem : MonoBehaviour
 				
 				float d_x = 0.0f;
 				float r_y = 0.0f;
-				float d_x2 = (float)speed;
+				float d_x2 = speed;
 				float r_y2 = 4.37f;
 				float m = (r_y2 - r_y) / (d_x2 - d_x);
 				// Scrolls the neck texture in step with the notes: offset = 4.37 / speed × time ×
@@ -1730,7 +1730,7 @@ public class CoreSystem : MonoBehaviour
 							staticVars.enStarPower = true;
 							GameObject.Find ("santafbx").GetComponent<Animation> ().Play ("AtoD");
 							labelSanta = "LoopD";
-							((ParticleRenderer)GameObject.Find ("particulasSanta").GetComponent<ParticleRenderer> ()).enabled = true;
+							GameObject.Find ("particulasSanta").GetComponent<ParticleRenderer> ().enabled = true;
 							transform.Find ("starReady").renderer.material.mainTexture = staticVars.texturasStarReady [1, 72];
 							transform.Find ("starReadyPanel").renderer.enabled = false;
 							starPower = true;

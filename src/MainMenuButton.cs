@@ -31,9 +31,9 @@ public class MainMenuButton : MonoBehaviour
 		this.cCredits = GameObject.Find("creditos");
 		// Each button raises the parent's maximo to its own indexMenu, so after every button's
 		// Start has run, maximo holds the highest index; Update wraps between 1 and maximo.
-		if (this.indexMenu > base.transform.parent.GetComponent<controlaselected>().maximo)
+		if (this.indexMenu > transform.parent.GetComponent<controlaselected>().maximo)
 		{
-			base.transform.parent.GetComponent<controlaselected>().maximo = this.indexMenu;
+			transform.parent.GetComponent<controlaselected>().maximo = this.indexMenu;
 		}
 		if (!staticMenu.isDemo)
 		{
@@ -69,7 +69,7 @@ public class MainMenuButton : MonoBehaviour
 
 	private void OnMouseEnter()
 	{
-		base.transform.parent.GetComponent<controlaselected>().ponerRojo(base.name);
+		transform.parent.GetComponent<controlaselected>().ponerRojo(name);
 		// Hovering plays sonidomenu1, while clicks play sonidomenu2.
 		GameObject.Find("CamaraMenu").GetComponent<AudioSource>().PlayOneShot(Resources.Load("sonidos/sonidomenu1") as AudioClip);
 	}
@@ -135,8 +135,8 @@ public class MainMenuButton : MonoBehaviour
 		}
 		// Runs after every case, including unknown tipo values: the highlight is removed and this
 		// menu stops taking input.
-		base.transform.parent.GetComponent<controlaselected>().sacaRojo();
-		base.transform.parent.GetComponent<controlaselected>().activo = false;
+		transform.parent.GetComponent<controlaselected>().sacaRojo();
+		transform.parent.GetComponent<controlaselected>().activo = false;
 	}
 
 	private void OnGUI()
@@ -145,7 +145,7 @@ public class MainMenuButton : MonoBehaviour
 		// "normal". It skips the title screen and opens either the world map or the quick-play
 		// panel directly. Setting z to -10 and activo to false keeps it from running again on the
 		// next frame.
-		if (base.transform.parent.GetComponent<controlaselected>().activo && 
+		if (transform.parent.GetComponent<controlaselected>().activo && 
 			this.cMain.transform.localPosition.z == -5f && staticMenu.ir != "normal")
 		{
 			GameObject.Find("CamaraBackground").GetComponent<AudioSource>().Stop();
@@ -156,7 +156,7 @@ public class MainMenuButton : MonoBehaviour
 			GameObject.Find("PlanoLogo").transform.renderer.enabled = false;
 			GameObject.Find("pressStart").transform.renderer.enabled = false;
 			this.cMain.transform.localPosition = new Vector3(this.cMain.transform.localPosition.x, 0f, -10f);
-			base.transform.parent.GetComponent<controlaselected>().activo = false;
+			transform.parent.GetComponent<controlaselected>().activo = false;
 			GameObject.Find("demo1").renderer.enabled = false;
 			GameObject.Find("starReadyPanel").renderer.enabled = false;
 			if (staticMenu.ir == "worldmap")
@@ -199,7 +199,7 @@ public class MainMenuButton : MonoBehaviour
 	{
 		this.cMain.transform.localPosition = new Vector3(this.cMain.transform.localPosition.x, 0f, 10f);
 		GameObject.Find("CamaraMenu").GetComponent<AudioSource>().Play();
-		base.transform.parent.GetComponent<controlaselected>().ponerRojo("txt_NewGame");
+		transform.parent.GetComponent<controlaselected>().ponerRojo("txt_NewGame");
 	}
 
 	private void Update()
@@ -209,18 +209,18 @@ public class MainMenuButton : MonoBehaviour
 			this.pressAnyKey();
 		}
 		// Stick navigation is ignored while the panel is still scaling up from 0.5.
-		if (base.transform.parent.GetComponent<controlaselected>().activo && base.transform.parent.localScale.x == 1f)
+		if (transform.parent.GetComponent<controlaselected>().activo && transform.parent.localScale.x == 1f)
 		{
 			// Stick up (at least 0.8) moves the highlight to this button if it sits just above the
 			// current one. From index 1 it wraps to the button at maximo. Each button tests this
 			// itself, so only the one that matches takes the highlight.
-			if (Input.GetAxis("Vertical") >= 0.8f && (staticMenu.indexMenu == this.indexMenu + 1 || (staticMenu.indexMenu == 1 && this.indexMenu == base.transform.parent.GetComponent<controlaselected>().maximo)) && !staticMenu.presed)
+			if (Input.GetAxis("Vertical") >= 0.8f && (staticMenu.indexMenu == this.indexMenu + 1 || (staticMenu.indexMenu == 1 && this.indexMenu == transform.parent.GetComponent<controlaselected>().maximo)) && !staticMenu.presed)
 			{
 				staticMenu.tiempo = 0f;
 				staticMenu.presed = true;
 				this.OnMouseEnter();
 			}
-			if (Input.GetAxis("Vertical") <= -0.8f && (staticMenu.indexMenu == this.indexMenu - 1 || (staticMenu.indexMenu == base.transform.parent.GetComponent<controlaselected>().maximo && this.indexMenu == 1)) && !staticMenu.presed)
+			if (Input.GetAxis("Vertical") <= -0.8f && (staticMenu.indexMenu == this.indexMenu - 1 || (staticMenu.indexMenu == transform.parent.GetComponent<controlaselected>().maximo && this.indexMenu == 1)) && !staticMenu.presed)
 			{
 				staticMenu.tiempo = 0f;
 				staticMenu.presed = true;
@@ -240,7 +240,7 @@ public class MainMenuButton : MonoBehaviour
 	{
 		// The z == -5 check lets only the first key press on the title screen run this; cMain is
 		// moved to -10 right after.
-		if (base.transform.parent.GetComponent<controlaselected>().activo && 
+		if (transform.parent.GetComponent<controlaselected>().activo && 
 			this.cMain.transform.localPosition.z == -5f)
 		{
 			GameObject.Find("demo1").renderer.enabled = false;

@@ -355,7 +355,7 @@ public class inicializadorGame : MonoBehaviour
 		}
 		// The quality level is applied later in the coroutine, not here, so Start finishes loading
 		// every setting first.
-		base.StartCoroutine(this.setear());
+		StartCoroutine(this.setear());
 	}
 
 	/// <summary>
